@@ -1,0 +1,44 @@
+using System;
+using System.Runtime.CompilerServices;
+using System.Runtime.InteropServices;
+
+namespace DeviceIOWrapper
+{
+    public class USBControlRequest : IDisposable
+    {
+        private unsafe USBControlIO* m_pUSBControlIO;
+
+        private unsafe void ReleaseNative()
+        {
+            USBControlIO* ptr = m_pUSBControlIO;
+            if (ptr != null)
+            {
+                Module1.DeleteUSBControlIO(ptr, 1u);
+            }
+
+        }
+
+        /// <summary>
+        /// Initialize the control request
+        /// </summary>
+        [return: MarshalAs(UnmanagedType.U1)]
+        public unsafe bool Initialize()
+        {
+            return USBControlIO.Initialize(this.m_pUSBControlIO);
+        }
+
+        protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing)
+        {
+            if (disposing)
+            {
+                this.ReleaseNative();
+            }
+        }
+
+        public void Dispose()
+        {
+            Dispose(true);
+            GC.SuppressFinalize(this);
+        }
+    }
+}

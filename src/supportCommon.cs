@@ -1,0 +1,1 @@
+internal delegate void Conversion<InType, OutType>(InType input, OutType output);
