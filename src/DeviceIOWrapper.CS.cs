@@ -934,7 +934,7 @@ internal partial class Module1
 
 	internal unsafe static void ClearString(ObjectRef* A_0)
 	{
-		FreeStringBuffer(A_0);
+		ReleaseObjectRef(A_0);
 	}
 
 	internal unsafe static ObjectRef* SetString(ObjectRef* A_0, ObjectRef* str)
@@ -976,15 +976,15 @@ internal partial class Module1
 	internal unsafe static bool TrySetStringChars(ObjectRef* A_0, char* str)
 	{
 		bool result;
-		if (IsNullChars(str))
+		if (IsNullOrEmpty(str))
 		{
-			FreeStringBuffer(A_0);
+			ReleaseObjectRef(A_0);
 			result = true;
 		}
 		else
 		{
 			uint sz = GetWideStringLength(str) + 1;
-			if (ReserveStringBuffer(A_0, sz))
+			if (ResizeObjectRef(A_0, sz))
 			{
 				CopyWideString((char*)(*(int*)A_0), str, sz);
 				result = true;
@@ -1019,27 +1019,27 @@ internal partial class Module1
 
 	internal unsafe static std.IteratorNode* InitIteratorFromBegin(std.ContainerIteratorBase* A_0, std.IteratorNode* A_1)
 	{
-		InitIteratorNode(A_1, *(int*)((int)A_0 + 12), (std._Container_base_aux*)A_0);
+		InitIteratorNode(A_1, (DeviceInfo*)(*(int*)((int)A_0 + 12)), (std._Container_base_aux*)A_0);
 		std.IteratorNode* result = A_1;
 		return result;
 	}
 
 	internal unsafe static std.IteratorNode* InitIteratorFromEnd(std.ContainerIteratorBase* A_0, std.IteratorNode* A_1)
 	{
-		InitIteratorNode(A_1, *(int*)((int)A_0 + 16), (std._Container_base_aux*)A_0);
+		InitIteratorNode(A_1, (DeviceInfo*)(*(int*)((int)A_0 + 16)), (std._Container_base_aux*)A_0);
 		std.IteratorNode* result = A_1;
 		return result;
 	}
 
 	internal unsafe static std.IteratorNode* InitIteratorNode(std.IteratorNode* A_0)
 	{
-		InitIteratorNodeBase((std.IteratorNodeBase*)A_0);
+		ClearDeviceInfoIterator((std.IteratorNodeBase*)A_0);
 		return A_0;
 	}
 
 	internal unsafe static DeviceInfo* GetIteratorValue(std.IteratorNode* A_0)
 	{
-		DeviceInfo* result = GetIteratorNodeValue((std.IteratorNodeBase*)A_0);
+		DeviceInfo* result = DerefDeviceInfoIterator((std.IteratorNodeBase*)A_0);
 		return result;
 	}
 
@@ -1052,7 +1052,7 @@ internal partial class Module1
 	[return: MarshalAs(UnmanagedType.U1)]
 	internal unsafe static bool IsIteratorNotEqual(std.IteratorNodeBase* A_0, std.IteratorNodeBase* _Right)
 	{
-		bool result = !IsIteratorNodeEqual(A_0, _Right);
+		bool result = !DeviceInfoIteratorEquals(A_0, _Right);
 		return result;
 	}
 }

@@ -312,7 +312,7 @@ internal unsafe partial class Module1
                 {
                     FillWideChars((char*)((nint)p + *(int*)((nint)a + 4) * 2), ch, t);
                 }
-                ami(a);
+                ReleaseObjectRef(a);
                 *(char**)a = p;
                 *(int*)((nint)a + 4) = (int)newSize;
                 s = true;
@@ -380,7 +380,7 @@ internal unsafe partial class Module1
             }
             else
             {
-                *(byte**)((nint)a + 12) = apu((std.ChainHolder*)((nint)a + 8), _Capacity);
+                *(byte**)((nint)a + 12) = AllocateChain((std.ChainHolder*)((nint)a + 8), _Capacity);
                 *(int*)((nint)a + 16) = *(int*)((nint)a + 12);
                 *(int*)((nint)a + 20) = *(int*)((nint)a + 12) + (int)_Capacity;
             }
@@ -394,7 +394,7 @@ internal unsafe partial class Module1
         if (*(int*)((nint)a + 12) != 0)
         {
             apx(a, *(byte**)((nint)a + 12), *(byte**)((nint)a + 16));
-            apt((std.ChainHolder*)((nint)a + 8), *(byte**)((nint)a + 12), (uint)(*(int*)((nint)a + 20) - *(int*)((nint)a + 12)));
+            DeallocateChain((std.ChainHolder*)((nint)a + 8), *(byte**)((nint)a + 12), (uint)(*(int*)((nint)a + 20) - *(int*)((nint)a + 12)));
         }
         *(int*)((nint)a + 12) = 0;
         *(int*)((nint)a + 16) = 0;

@@ -350,7 +350,7 @@ internal partial class Module1
 
     internal static unsafe void DestroyDeviceRange(DiscoveryResult* devices, QuavilorFramework.Common.USB.SUSBDeviceInfo* _First, QuavilorFramework.Common.USB.SUSBDeviceInfo* _Last)
     {
-        Module1.DestroyDeviceRangeImpl(_First, _Last, (NativeListIterator*)((nint)devices + 8L));
+        Module1.DestroyDeviceRangeImpl(_First, _Last, (NativeListIterator*)((nint)devices + 8L), Module1.ChooseDeviceTag(&_First, &_Last));
         return;
     }
 
@@ -393,7 +393,7 @@ internal partial class Module1
 
     internal static unsafe void DestroyKeyRange(KeyVector* keys, ElementRecord* _First, ElementRecord* _Last)
     {
-        Module1.DestroyKeyRangeImpl(_First, _Last, (NativeSetNode*)((nint)keys + 8L));
+        Module1.DestroyKeyRangeImpl(_First, _Last, (NativeSetNode*)((nint)keys + 8L), Module1.ChooseKeyTag(&_First, &_Last));
         return;
     }
 

@@ -380,7 +380,7 @@ internal partial class Module1
 		{
 			_invalid_parameter_noinfo();
 		}
-		if ((uint)*(int*)((byte*)a + 4) >= (uint)*(int*)((byte*)aht((_Iterator_base_aux*)a) + 16))
+		if ((uint)*(int*)((byte*)a + 4) >= (uint)*(int*)((byte*)GetIteratorContainer((_Iterator_base_aux*)a) + 16))
 		{
 			_invalid_parameter_noinfo();
 		}
@@ -441,7 +441,7 @@ internal partial class Module1
 		{
 			_invalid_parameter_noinfo();
 		}
-		if ((uint)*(int*)((byte*)a + 4) >= (uint)*(int*)((byte*)aht((_Iterator_base_aux*)a) + 16))
+		if ((uint)*(int*)((byte*)a + 4) >= (uint)*(int*)((byte*)GetIteratorContainer((_Iterator_base_aux*)a) + 16))
 		{
 			_invalid_parameter_noinfo();
 		}
@@ -673,7 +673,7 @@ internal partial class Module1
 		{
 			_invalid_parameter_noinfo();
 		}
-		if ((uint)*(int*)((byte*)a + 4) >= (uint)*(int*)((byte*)aht((_Iterator_base_aux*)a) + 16))
+		if ((uint)*(int*)((byte*)a + 4) >= (uint)*(int*)((byte*)GetIteratorContainer((_Iterator_base_aux*)a) + 16))
 		{
 			_invalid_parameter_noinfo();
 		}
@@ -705,7 +705,7 @@ internal partial class Module1
 		{
 			_invalid_parameter_noinfo();
 		}
-		if ((uint)*(int*)((byte*)a + 4) >= (uint)*(int*)((byte*)aht((_Iterator_base_aux*)a) + 16))
+		if ((uint)*(int*)((byte*)a + 4) >= (uint)*(int*)((byte*)GetIteratorContainer((_Iterator_base_aux*)a) + 16))
 		{
 			_invalid_parameter_noinfo();
 		}
@@ -990,7 +990,7 @@ internal partial class Module1
 		{
 			_invalid_parameter_noinfo();
 		}
-		if ((uint)(*(int*)((byte*)a + 4) + _Off) > (uint)*(int*)((byte*)aht((_Iterator_base_aux*)a) + 16) || (uint)(*(int*)((byte*)a + 4) + _Off) < (uint)*(int*)((byte*)aht((_Iterator_base_aux*)a) + 12))
+		if ((uint)(*(int*)((byte*)a + 4) + _Off) > (uint)*(int*)((byte*)GetIteratorContainer((_Iterator_base_aux*)a) + 16) || (uint)(*(int*)((byte*)a + 4) + _Off) < (uint)*(int*)((byte*)GetIteratorContainer((_Iterator_base_aux*)a) + 12))
 		{
 			_invalid_parameter_noinfo();
 		}

@@ -153,7 +153,7 @@ public partial class WrapperWSD
     /// <summary>
     /// Queries one XcvData value of a port on the given server.
     /// </summary>
-    public static uint GetXcvData(string serverName, string portName, string xcvDataName, string xcvDataValue)
+    public static uint GetXcvData(string serverName, string portName, string xcvDataName, ref string xcvDataValue)
     {
         uint nStatus = 0;
         Dictionary<string, XcvDataInfo> mapDataInfo= null;

@@ -8,12 +8,17 @@ namespace DeviceIOWrapper
     {
         private unsafe SNMPWrapper* m_pSNMPWrapper;
 
+        public unsafe SNMPRequest()
+        {
+            this.m_pSNMPWrapper = (SNMPWrapper*)Module1.@new((uint)sizeof(SNMPWrapper));
+        }
+
         private unsafe void ReleaseNative()
         {
             SNMPWrapper* ptr = m_pSNMPWrapper;
             if (ptr != null)
             {
-                Module1.DeleteSNMPWrapper(ptr, 1u);
+                Module1.DeleteSnmpWrapper(ptr, 1u);
             }
 
         }
@@ -22,7 +27,7 @@ namespace DeviceIOWrapper
         /// </summary>
         public unsafe void SetTimeout(int nTimeOut)
         {
-            SNMPWrapper.SetTimeOut(this.m_pSNMPWrapper, nTimeOut);
+            Module1.SetTimeout(this.m_pSNMPWrapper, nTimeOut);
         }
 
         /// <summary>
@@ -30,11 +35,11 @@ namespace DeviceIOWrapper
         /// </summary>
         public unsafe void SetRetries(int nRetries)
         {
-            SNMPWrapper.SetRetries(this.m_pSNMPWrapper, nRetries);
+            Module1.SetRetries(this.m_pSNMPWrapper, nRetries);
         }
         public unsafe int GetResponseStatus()
         {
-            return SNMPWrapper.GetResponseStatus(this.m_pSNMPWrapper);
+            return Module1.GetStatus(this.m_pSNMPWrapper);
         }
 
         protected void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing)

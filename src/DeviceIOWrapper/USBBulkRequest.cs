@@ -8,6 +8,11 @@ namespace DeviceIOWrapper
     {
         private unsafe IBulkUSBComm* m_pBulkUSB;
 
+        public unsafe USBBulkRequest(BULK_USB_INTERFACE bulkInterface)
+        {
+            this.m_pBulkUSB = Module1.NewBulkUSBComm(bulkInterface);
+        }
+
         private unsafe void ReleaseNative()
         {
             Module1.@delete(this.m_pBulkUSB);

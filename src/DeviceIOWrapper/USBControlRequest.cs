@@ -8,12 +8,17 @@ namespace DeviceIOWrapper
     {
         private unsafe USBControlIO* m_pUSBControlIO;
 
+        public unsafe USBControlRequest(string portName)
+        {
+            this.m_pUSBControlIO = Module1.NewUsbControlIO(portName);
+        }
+
         private unsafe void ReleaseNative()
         {
             USBControlIO* ptr = m_pUSBControlIO;
             if (ptr != null)
             {
-                Module1.DeleteUSBControlIO(ptr, 1u);
+                Module1.DeleteUsbControlIO(ptr, 1u);
             }
 
         }

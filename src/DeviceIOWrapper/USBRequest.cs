@@ -12,6 +12,23 @@ namespace DeviceIOWrapper
 
         private string m_strPortName;
 
+        /// <summary>
+        /// A request on a USB port: through the control endpoint (EP0), or through bulk transfers
+        /// on the given bulk interface.
+        /// </summary>
+        public unsafe USBRequest(string portName, CommunicationType communicationType, BULK_USB_INTERFACE bulkInterface)
+        {
+            this.m_strPortName = portName;
+            if (communicationType == CommunicationType.CommunicationType_EP0)
+            {
+                this.m_pUSBControlIO = Module1.NewUsbControlIO(portName);
+            }
+            else
+            {
+                this.m_pBulkUSB = Module1.NewBulkUSBComm(bulkInterface);
+            }
+        }
+
         private unsafe void ReleaseNative()
         {
             if (m_pUSBControlIO != null)
@@ -19,7 +36,7 @@ namespace DeviceIOWrapper
                 USBControlIO* ptr = m_pUSBControlIO;
                 if (ptr != null)
                 {
-                    Module1.DeleteUSBControlIO(ptr, 1u);
+                    Module1.DeleteUsbControlIO(ptr, 1u);
                 }
             }
             if (this.m_pBulkUSB != null)

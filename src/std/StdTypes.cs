@@ -79,4 +79,113 @@ namespace std
             Module1.AssignIndexHolder(target, source);
         }
     }
+
+    // The standard library's containers, iterators, allocators and tags that Module1 works on.
+    // Module1 reads and writes them by offset, so they declare no fields.
+    internal struct _Aux_cont { }
+    internal struct _Container_base_aux { }
+    internal struct _Different_checked_iterator_base_type_tag { }
+    internal struct _Fac_node { }
+    internal struct _Iterator_base_aux { }
+    internal struct _Iterator_base_secure { }
+    internal struct _Nonscalar_ptr_iterator_tag { }
+    internal struct _Range_checked_iterator_tag { }
+    internal struct _Scalar_ptr_iterator_tag { }
+    internal struct _Swap_move_tag { }
+    internal struct _Unchanged_checked_iterator_base_type_tag { }
+    internal struct _Undefined_move_tag { }
+    internal struct forward_iterator_tag { }
+    internal struct random_access_iterator_tag { }
+    internal struct logic_error { }
+    internal struct runtime_error { }
+    internal struct ErrorMessageBase { }
+    internal struct ContainerIteratorBase { }
+    internal struct IteratorNode { }
+    internal struct IteratorNodeBase { }
+    internal struct ElementBase { }
+    internal struct ValueHolder { }
+    internal struct NativeMapNode { }
+    internal struct NativeRefCounter { }
+    internal struct NativeStringBuffer { }
+    internal struct NativeValueHolder { }
+    internal struct NativeVectorBase { }
+    internal struct du { }
+    internal struct ej { }
+    internal struct ez { }
+    internal struct gd { }
+    internal struct gg { }
+    internal struct kd { }
+    internal struct kh { }
+    internal struct km { }
+    internal struct ko { }
+    internal struct ku { }
+    internal struct kz { }
+    internal struct lm { }
+    internal struct lu { }
+    internal struct lw { }
+    internal struct ma { }
+    internal struct mb { }
+    internal struct ml { }
+    internal struct mm { }
+    internal struct mn { }
+    internal struct mp { }
+    internal struct mt { }
+    internal struct mu { }
+    internal struct mv { }
+    internal struct mw { }
+    internal struct AuxAllocator { }
+    internal struct ConstIteratorBase { }
+    internal struct ConstIteratorBaseA { }
+    internal struct DeviceConstIterator { }
+    internal struct DeviceIterator { }
+    internal struct DiscoveryResult { }
+    internal struct GenericAllocator { }
+    internal struct KeyConstIterator { }
+    internal struct KeyIterator { }
+    internal struct KeyIteratorHolder { }
+    internal struct KeyIteratorHolderBase { }
+    internal struct KeyVector { }
+    internal struct NativeListIterator { }
+    internal struct NativeSetNode { }
+    internal struct NodeAllocator { }
+    internal struct NodeAllocatorBaseA { }
+    internal struct NodeAllocatorBaseB { }
+    internal struct NodeAllocatorBaseC { }
+    internal struct NodeAllocatorBaseD { }
+    internal struct NodeAllocatorBaseE { }
+    internal struct NodeAllocatorBaseF { }
+    internal struct NodeAllocatorBaseG { }
+    internal struct NodeAllocatorBaseH { }
+    internal struct NodeListReference { }
+    internal struct NodePointerAllocator { }
+    internal struct NodeValueRef { }
+    internal struct ObjectCursor { }
+    internal struct ObjectCursorBase { }
+    internal struct ObjectCursorBaseA { }
+    internal struct ObjectIteratorBase { }
+    internal struct ObjectIteratorBaseA { }
+    internal struct PairBase { }
+    internal struct PairHolder { }
+    internal struct PairNode { }
+    internal struct PairNodeBase { }
+    internal struct RawBuffer { }
+    internal struct RawBufferIterator { }
+    internal struct RawCursor { }
+    internal struct RawCursorBase { }
+    internal struct RawCursorBaseA { }
+    internal struct RecordCursor { }
+    internal struct RecordList { }
+    internal struct RecordListBase { }
+    internal struct RecordListBaseA { }
+    internal struct RootNode { }
+    internal struct RootNodeBase { }
+    internal struct StringPointerHolder { }
+    internal struct StringResult { }
+    internal struct CharIteratorBase { }
+    internal struct ke { internal struct iterator { } internal struct const_iterator { } }
+    internal struct ly { internal struct _Node { } }
+    internal struct ValueHolderBase { internal struct iterator { } internal struct const_iterator { } }
+    internal struct NodeTree { internal struct _Node { } }
+    internal struct locale { internal struct facet { } }
+    internal struct StreamBuffer { internal struct sentry { } }
 }
