@@ -372,7 +372,7 @@ internal partial class Module1
 
 	/// <summary>
 	/// Requires a bound iterator whose position is strictly below the container's last pointer,
-	/// which is offset 16 of the container returned by aht. The end position fails here.
+	/// which is offset 16 of the container returned by GetIteratorContainer. The end position fails here.
 	/// </summary>
 	internal unsafe static DeviceInfo* DerefDeviceInfoIterator(IteratorNodeBase* a)
 	{
