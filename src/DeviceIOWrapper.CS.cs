@@ -1004,7 +1004,7 @@ internal partial class Module1
 		*(int*)((int)A_0 + 4) = *(int*)((int)other + 4);
 		if (*(int*)((int)A_0 + 4) != 0)
 		{
-			ReleaseCounted((SSPCountedBase*)(*(int*)((int)A_0 + 4)));
+			AddRefCounted((SSPCountedBase*)(*(int*)((int)A_0 + 4)));
 		}
 		return A_0;
 	}
@@ -1013,7 +1013,7 @@ internal partial class Module1
 	{
 		if (*(int*)((int)A_0 + 4) != 0)
 		{
-			AddRefCounted((SSPCountedBase*)(*(int*)((int)A_0 + 4)));
+			ReleaseCounted((SSPCountedBase*)(*(int*)((int)A_0 + 4)));
 		}
 	}
 

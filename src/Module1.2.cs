@@ -180,7 +180,7 @@ internal unsafe partial class Module1
         *(int*)((nint)a + 4) = *(int*)((nint)other + 4);
         if (*(int*)((nint)a + 4) != 0)
         {
-            ReleaseCounted(*(QuavilorFramework.SSPCountedBase**)((nint)a + 4));
+            AddRefCounted(*(QuavilorFramework.SSPCountedBase**)((nint)a + 4));
         }
         return a;
     }
@@ -189,7 +189,7 @@ internal unsafe partial class Module1
     {
         if (*(int*)((nint)a + 4) != 0)
         {
-            AddRefCounted(*(QuavilorFramework.SSPCountedBase**)((nint)a + 4));
+            ReleaseCounted(*(QuavilorFramework.SSPCountedBase**)((nint)a + 4));
         }
     }
 
