@@ -19,6 +19,7 @@ namespace DeviceIOWrapper
             if (ptr != null)
             {
                 Module1.DeleteSnmpWrapper(ptr, 1u);
+                m_pSNMPWrapper = null;
             }
 
         }

@@ -16,6 +16,7 @@ namespace DeviceIOWrapper
         private unsafe void ReleaseNative()
         {
             Module1.@delete(this.m_pBulkUSB);
+            this.m_pBulkUSB = null;
         }
 
         protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing)

@@ -19,6 +19,7 @@ namespace DeviceIOWrapper
             if (ptr != null)
             {
                 Module1.DeleteUsbControlIO(ptr, 1u);
+                m_pUSBControlIO = null;
             }
 
         }

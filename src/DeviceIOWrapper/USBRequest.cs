@@ -38,10 +38,12 @@ namespace DeviceIOWrapper
                 {
                     Module1.DeleteUsbControlIO(ptr, 1u);
                 }
+                m_pUSBControlIO = null;
             }
             if (this.m_pBulkUSB != null)
             {
                 Module1.@delete(this.m_pBulkUSB);
+                this.m_pBulkUSB = null;
             }
 
         }

@@ -31,22 +31,27 @@ public class RequestTests
         *NativeField(request, "m_pSNMPWrapper", 64) = 5;
         Assert.Equal(5, request.GetResponseStatus());
         request.Dispose();
+        request.Dispose();
     }
 
     [Fact]
-    public void USBRequestGivesItsPortName()
+    public void USBRequestGivesItsPortNameAndMayBeDisposedTwice()
     {
         using (USBRequest control = new USBRequest("USB001", CommunicationType.CommunicationType_EP0, BULK_USB_INTERFACE.QUAVILOR_FRAMEWORK))
         using (USBRequest bulk = new USBRequest("USB002", CommunicationType.CommunicationType_Bulk, BULK_USB_INTERFACE.DEVICE_MONITOR))
         {
             Assert.Equal("USB001", control.GetPortName());
             Assert.Equal("USB002", bulk.GetPortName());
+            control.Dispose();
+            bulk.Dispose();
         }
-        new USBBulkRequest(BULK_USB_INTERFACE.QUAVILOR_FRAMEWORK).Dispose();
+        USBBulkRequest bulkRequest = new USBBulkRequest(BULK_USB_INTERFACE.QUAVILOR_FRAMEWORK);
+        bulkRequest.Dispose();
+        bulkRequest.Dispose();
     }
 
     [Fact]
-    public void USBControlRequestInitializesOnAnAttachedPortOnly()
+    public unsafe void USBControlRequestInitializesOnAnAttachedPortOnly()
     {
         string ports = Path.GetTempFileName();
         File.WriteAllText(ports, "USB001\nUSB003\n");
@@ -58,6 +63,8 @@ public class RequestTests
             {
                 Assert.True(attached.Initialize());
                 Assert.False(unknown.Initialize());
+                attached.Dispose();
+                Assert.True(NativeField(attached, "m_pUSBControlIO", 0) == null);
             }
         }
         finally

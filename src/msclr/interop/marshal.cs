@@ -67,6 +67,7 @@ namespace msclr.interop
             if (_ptr != null)
             {
                 Module1.FreeBlock(_ptr);
+                _ptr = null;
             }
         }
 
@@ -114,6 +115,7 @@ namespace msclr.interop
             if (_ip != IntPtr.Zero)
             {
                 Marshal.FreeHGlobal(_ip);
+                _ip = IntPtr.Zero;
             }
         }
 
