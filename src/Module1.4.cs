@@ -233,14 +233,7 @@ internal unsafe partial class Module1
 
     internal static void ReleaseCounted(SSPCountedBase* a) => Interlocked.Decrement(ref *(int*)((nint)a + 4));
 
-    internal static void bef(kk* _Ptr, kk* _Val)
-    {
-        *(long*)_Ptr = *(long*)_Val;
-        if (*(int*)((nint)_Ptr + 4) != 0)
-        {
-            AddRefCounted(*(SSPCountedBase**)((nint)_Ptr + 4));
-        }
-    }
+    internal static void bef(kk* _Ptr, kk* _Val) => AssignSharedRef(_Ptr, _Val);
 
     internal static _Container_base_aux* GetIteratorContainer(_Iterator_base_aux* a)
     {
