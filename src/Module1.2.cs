@@ -66,9 +66,9 @@ internal unsafe partial class Module1
         return p;
     }
 
-    internal static QuavilorFramework.Common.kl* GetOidValueBytes(QuavilorFramework.SNMPSDK.SSNMPOidValue* a)
+    internal static QuavilorFramework.Common.ByteBuffer* GetOidValueBytes(QuavilorFramework.SNMPSDK.SSNMPOidValue* a)
     {
-        QuavilorFramework.Common.kl* p = (QuavilorFramework.Common.kl*)((nint)a + 20);
+        QuavilorFramework.Common.ByteBuffer* p = (QuavilorFramework.Common.ByteBuffer*)((nint)a + 20);
         return p;
     }
 
@@ -83,15 +83,15 @@ internal unsafe partial class Module1
         ClearString((QuavilorFramework.ObjectRef*)a);
     }
 
-    internal static void DestroyByteBuffer(QuavilorFramework.Common.kl* a)
+    internal static void DestroyByteBuffer(QuavilorFramework.Common.ByteBuffer* a)
     {
-        azb((std.ej*)a);
+        DestroyByteVector((std.ByteVector*)a);
     }
 
     [System.Runtime.CompilerServices.SpecialName]
-    internal static QuavilorFramework.Common.kl* CopyByteBuffer(QuavilorFramework.Common.kl* a, QuavilorFramework.Common.kl* p)
+    internal static QuavilorFramework.Common.ByteBuffer* CopyByteBuffer(QuavilorFramework.Common.ByteBuffer* a, QuavilorFramework.Common.ByteBuffer* p)
     {
-        aza((std.ej*)a, (std.ej*)p);
+        ConstructByteVector((std.ByteVector*)a, (std.ByteVector*)p);
         return a;
     }
 
@@ -113,15 +113,15 @@ internal unsafe partial class Module1
         return p;
     }
 
-    internal static void DestroyMap(std.km* a)
+    internal static void DestroyMap(std.StringMap* a)
     {
-        azk((std.ke*)a);
+        DestroyStringTree((std.StringTree*)a);
     }
 
     [System.Runtime.CompilerServices.SpecialName]
-    internal static std.km* CopyMap(std.km* a, std.km* p)
+    internal static std.StringMap* CopyMap(std.StringMap* a, std.StringMap* p)
     {
-        azj((std.ke*)a, (std.ke*)p);
+        AssignStringTree((std.StringTree*)a, (std.StringTree*)p);
         return a;
     }
 
@@ -143,7 +143,7 @@ internal unsafe partial class Module1
 
     internal static void* DeleteSnmpWrapper(SNMPWrapper* a, uint p)
     {
-        beo(a);
+        DestroySnmpWrapper(a);
         if ((p & 1u) != 0)
         {
             delete((void*)a);
@@ -174,7 +174,7 @@ internal unsafe partial class Module1
     }
 
     [System.Runtime.CompilerServices.SpecialName]
-    internal static QuavilorFramework.kk* AssignSharedRef(QuavilorFramework.kk* a, QuavilorFramework.kk* other)
+    internal static QuavilorFramework.SharedRef* AssignSharedRef(QuavilorFramework.SharedRef* a, QuavilorFramework.SharedRef* other)
     {
         *(int*)a = *(int*)other;
         *(int*)((nint)a + 4) = *(int*)((nint)other + 4);
@@ -185,7 +185,7 @@ internal unsafe partial class Module1
         return a;
     }
 
-    internal static void ReleaseSharedRef(QuavilorFramework.kk* a)
+    internal static void ReleaseSharedRef(QuavilorFramework.SharedRef* a)
     {
         if (*(int*)((nint)a + 4) != 0)
         {
@@ -193,31 +193,31 @@ internal unsafe partial class Module1
         }
     }
 
-    internal static QuavilorFramework.Common.kl* InitByteBuffer(QuavilorFramework.Common.kl* a)
+    internal static QuavilorFramework.Common.ByteBuffer* InitByteBuffer(QuavilorFramework.Common.ByteBuffer* a)
     {
-        aza((std.ej*)a);
+        ConstructByteVector((std.ByteVector*)a);
         return a;
     }
 
-    internal static void ResizeByteBuffer(QuavilorFramework.Common.kl* a, uint size, byte* defaul_value)
+    internal static void ResizeByteBuffer(QuavilorFramework.Common.ByteBuffer* a, uint size, byte* defaul_value)
     {
-        azw((std.ej*)a, size, *defaul_value);
+        ResizeByteVector((std.ByteVector*)a, size, *defaul_value);
     }
 
-    internal static uint GetByteBufferSize(QuavilorFramework.Common.kl* a)
+    internal static uint GetByteBufferSize(QuavilorFramework.Common.ByteBuffer* a)
     {
-        uint p = alx((std.ej*)a);
+        uint p = ByteVectorSize((std.ByteVector*)a);
         return p;
     }
 
-    internal static std.ke.iterator* TreeEnd(std.ke* a, std.ke.iterator* p)
+    internal static std.StringTree.iterator* TreeEnd(std.StringTree* a, std.StringTree.iterator* p)
     {
-        InitTreeIterator(p, *(std.ly._Node**)((nint)a + 24), a);
-        std.ke.iterator* s = p;
+        InitTreeIterator(p, *(std.StringTreeNodes._Node**)((nint)a + 24), a);
+        std.StringTree.iterator* s = p;
         return s;
     }
 
-    internal static void ClearTree(std.ke* a)
+    internal static void ClearTree(std.StringTree* a)
     {
         EraseSubtree(a, *TreeRoot(a));
         *(int*)TreeRoot(a) = *(int*)((nint)a + 24);
@@ -226,15 +226,15 @@ internal unsafe partial class Module1
         *(int*)TreeRightmost(a) = *(int*)((nint)a + 24);
     }
 
-    internal static std.ke.const_iterator* IteratorIncrement(std.ke.const_iterator* a)
+    internal static std.StringTree.const_iterator* IteratorIncrement(std.StringTree.const_iterator* a)
     {
         TreeIteratorIncrement(a);
-        std.ke.const_iterator* p = a;
+        std.StringTree.const_iterator* p = a;
         return p;
     }
 
     [return: MarshalAs(UnmanagedType.U1)]
-    internal static bool IteratorNotEquals(std.ke.const_iterator* a, std.ke.const_iterator* _Right)
+    internal static bool IteratorNotEquals(std.StringTree.const_iterator* a, std.StringTree.const_iterator* _Right)
     {
         int s;
         if (!TreeIteratorEquals(a, _Right))
@@ -249,40 +249,40 @@ internal unsafe partial class Module1
         return p;
     }
 
-    internal static std.ez* InitVectorIterator(std.ez* a)
+    internal static std.ByteIterator* InitVectorIterator(std.ByteIterator* a)
     {
-        InitByteIteratorBase((std.du*)a);
+        InitByteIteratorBase((std.ByteConstIterator*)a);
         return a;
     }
 
-    internal static void DestroyVectorHolder(std.kz* a)
+    internal static void DestroyVectorHolder(std.VectorHolder* a)
     {
-        bac((std.mb*)a);
+        DestroyVectorHolderBase((std.VectorHolderBase*)a);
     }
 
-    internal static void DestroyListHolder(std.lm* a)
+    internal static void DestroyListHolder(std.ListHolder* a)
     {
-        bam((std.ml*)a);
+        DestroyListHolderBase((std.ListHolderBase*)a);
     }
 
-    internal static void DestroyMapBase(std.lu* a)
+    internal static void DestroyMapBase(std.StringMapBase* a)
     {
-        DestroyTreeBase((std.lw*)a);
+        DestroyTreeBase((std.StringTreeBase*)a);
     }
 
-    internal static void DestroyTreeBase(std.lw* a)
+    internal static void DestroyTreeBase(std.StringTreeBase* a)
     {
-        DestroyTreeNodes((std.ly*)a);
+        DestroyTreeNodes((std.StringTreeNodes*)a);
     }
 
-    internal static void DestroyTreeNodes(std.ly* a)
+    internal static void DestroyTreeNodes(std.StringTreeNodes* a)
     {
-        DestroyTreeValues((std.ma*)a);
+        DestroyTreeValues((std.StringTreeValues*)a);
     }
 
-    internal static void DestroyTreeValues(std.ma* a)
+    internal static void DestroyTreeValues(std.StringTreeValues* a)
     {
-        bbd((std.mm*)a);
+        DestroyStringTreeTraits((std.StringTreeTraits*)a);
     }
 
     [return: MarshalAs(UnmanagedType.U1)]
@@ -321,25 +321,25 @@ internal unsafe partial class Module1
         return s;
     }
 
-    internal static std.du* VectorBegin(std.ej* a, std.du* p)
+    internal static std.ByteConstIterator* VectorBegin(std.ByteVector* a, std.ByteConstIterator* p)
     {
-        apb(p, *(byte**)((nint)a + 12), (std._Container_base_aux*)a);
-        std.du* s = p;
+        InitByteIterator(p, *(byte**)((nint)a + 12), (std._Container_base_aux*)a);
+        std.ByteConstIterator* s = p;
         return s;
     }
 
-    internal static std.du* VectorEnd(std.ej* a, std.du* p)
+    internal static std.ByteConstIterator* VectorEnd(std.ByteVector* a, std.ByteConstIterator* p)
     {
-        apb(p, *(byte**)((nint)a + 16), (std._Container_base_aux*)a);
-        std.du* s = p;
+        InitByteIterator(p, *(byte**)((nint)a + 16), (std._Container_base_aux*)a);
+        std.ByteConstIterator* s = p;
         return s;
     }
 
     [return: MarshalAs(UnmanagedType.U1)]
-    internal static bool IsVectorEmpty(std.ej* a)
+    internal static bool IsVectorEmpty(std.ByteVector* a)
     {
         int s;
-        if (alx(a) == 0u)
+        if (ByteVectorSize(a) == 0u)
         {
             s = 1;
         }
@@ -351,9 +351,9 @@ internal unsafe partial class Module1
         return p;
     }
 
-    internal static byte* VectorAt(std.ej* a, uint _Pos)
+    internal static byte* VectorAt(std.ByteVector* a, uint _Pos)
     {
-        if (_Pos >= alx(a))
+        if (_Pos >= ByteVectorSize(a))
         {
             _invalid_parameter_noinfo();
         }
@@ -362,7 +362,7 @@ internal unsafe partial class Module1
     }
 
     [return: MarshalAs(UnmanagedType.U1)]
-    internal static bool VectorAllocate(std.ej* a, uint _Capacity)
+    internal static bool VectorAllocate(std.ByteVector* a, uint _Capacity)
     {
         *(int*)((nint)a + 12) = 0;
         *(int*)((nint)a + 16) = 0;
@@ -374,9 +374,9 @@ internal unsafe partial class Module1
         }
         else
         {
-            if (apw(a) < _Capacity)
+            if (ByteVectorMaxSize(a) < _Capacity)
             {
-                apy();
+                ThrowByteVectorLengthError();
             }
             else
             {
@@ -389,11 +389,11 @@ internal unsafe partial class Module1
         return p;
     }
 
-    internal static void VectorTidy(std.ej* a)
+    internal static void VectorTidy(std.ByteVector* a)
     {
         if (*(int*)((nint)a + 12) != 0)
         {
-            apx(a, *(byte**)((nint)a + 12), *(byte**)((nint)a + 16));
+            ByteVectorDestroyRange(a, *(byte**)((nint)a + 12), *(byte**)((nint)a + 16));
             DeallocateChain((std.ChainHolder*)((nint)a + 8), *(byte**)((nint)a + 12), (uint)(*(int*)((nint)a + 20) - *(int*)((nint)a + 12)));
         }
         *(int*)((nint)a + 12) = 0;
@@ -424,28 +424,28 @@ internal unsafe partial class Module1
         return a;
     }
 
-    internal static std.kd* RefVectorBegin(std.ku* a, std.kd* p)
+    internal static std.RefVectorIterator* RefVectorBegin(std.RefVector* a, std.RefVectorIterator* p)
     {
-        InitRefVectorIterator(p, *(QuavilorFramework.kk**)((nint)a + 12), (std._Container_base_aux*)a);
-        std.kd* s = p;
+        InitRefVectorIterator(p, *(QuavilorFramework.SharedRef**)((nint)a + 12), (std._Container_base_aux*)a);
+        std.RefVectorIterator* s = p;
         return s;
     }
 
-    internal static std.kd* RefVectorEnd(std.ku* a, std.kd* p)
+    internal static std.RefVectorIterator* RefVectorEnd(std.RefVector* a, std.RefVectorIterator* p)
     {
-        InitRefVectorIterator(p, *(QuavilorFramework.kk**)((nint)a + 16), (std._Container_base_aux*)a);
-        std.kd* s = p;
+        InitRefVectorIterator(p, *(QuavilorFramework.SharedRef**)((nint)a + 16), (std._Container_base_aux*)a);
+        std.RefVectorIterator* s = p;
         return s;
     }
 
-    internal static uint RefVectorSize(std.ku* a)
+    internal static uint RefVectorSize(std.RefVector* a)
     {
         uint p = (uint)((*(int*)((nint)a + 16) - *(int*)((nint)a + 12)) >> 3);
         return p;
     }
 
     [return: MarshalAs(UnmanagedType.U1)]
-    internal static bool RefVectorAllocate(std.ku* a, uint _Capacity)
+    internal static bool RefVectorAllocate(std.RefVector* a, uint _Capacity)
     {
         *(int*)((nint)a + 12) = 0;
         *(int*)((nint)a + 16) = 0;
@@ -459,11 +459,11 @@ internal unsafe partial class Module1
         {
             if (RefVectorMaxSize(a) < _Capacity)
             {
-                bbr();
+                ThrowRefVectorLengthError();
             }
             else
             {
-                *(QuavilorFramework.kk**)((nint)a + 12) = AllocateRefs((std.NativeStringBuffer*)((nint)a + 8), _Capacity);
+                *(QuavilorFramework.SharedRef**)((nint)a + 12) = AllocateRefs((std.NativeStringBuffer*)((nint)a + 8), _Capacity);
                 *(int*)((nint)a + 16) = *(int*)((nint)a + 12);
                 *(int*)((nint)a + 20) = *(int*)((nint)a + 12) + (int)_Capacity * 8;
             }
@@ -472,12 +472,12 @@ internal unsafe partial class Module1
         return p;
     }
 
-    internal static void RefVectorTidy(std.ku* a)
+    internal static void RefVectorTidy(std.RefVector* a)
     {
         if (*(int*)((nint)a + 12) != 0)
         {
-            RefVectorDestroyRange(a, *(QuavilorFramework.kk**)((nint)a + 12), *(QuavilorFramework.kk**)((nint)a + 16));
-            DeallocateRefs((std.NativeStringBuffer*)((nint)a + 8), *(QuavilorFramework.kk**)((nint)a + 12), (uint)((*(int*)((nint)a + 20) - *(int*)((nint)a + 12)) >> 3));
+            RefVectorDestroyRange(a, *(QuavilorFramework.SharedRef**)((nint)a + 12), *(QuavilorFramework.SharedRef**)((nint)a + 16));
+            DeallocateRefs((std.NativeStringBuffer*)((nint)a + 8), *(QuavilorFramework.SharedRef**)((nint)a + 12), (uint)((*(int*)((nint)a + 20) - *(int*)((nint)a + 12)) >> 3));
         }
         *(int*)((nint)a + 12) = 0;
         *(int*)((nint)a + 16) = 0;
@@ -490,47 +490,47 @@ internal unsafe partial class Module1
         return a;
     }
 
-    internal static sbyte* IsNil(std.ly._Node* _Pnode)
+    internal static sbyte* IsNil(std.StringTreeNodes._Node* _Pnode)
     {
         sbyte* a = (sbyte*)((nint)_Pnode + 69);
         return a;
     }
 
-    internal static std.ly._Node** LeftOf(std.ly._Node* _Pnode)
+    internal static std.StringTreeNodes._Node** LeftOf(std.StringTreeNodes._Node* _Pnode)
     {
-        std.ly._Node** a = (std.ly._Node**)_Pnode;
+        std.StringTreeNodes._Node** a = (std.StringTreeNodes._Node**)_Pnode;
         return a;
     }
 
-    internal static std.ly._Node** RightOf(std.ly._Node* _Pnode)
+    internal static std.StringTreeNodes._Node** RightOf(std.StringTreeNodes._Node* _Pnode)
     {
-        std.ly._Node** a = (std.ly._Node**)((nint)_Pnode + 8);
+        std.StringTreeNodes._Node** a = (std.StringTreeNodes._Node**)((nint)_Pnode + 8);
         return a;
     }
 
-    internal static std.ke.iterator* TreeBegin(std.ke* a, std.ke.iterator* p)
+    internal static std.StringTree.iterator* TreeBegin(std.StringTree* a, std.StringTree.iterator* p)
     {
         InitTreeIterator(p, *TreeLeftmost(a), a);
-        std.ke.iterator* s = p;
+        std.StringTree.iterator* s = p;
         return s;
     }
 
-    internal static std.NativeVectorBase* GetTreeAllocator(std.ke* a, std.NativeVectorBase* p)
+    internal static std.NativeVectorBase* GetTreeAllocator(std.StringTree* a, std.NativeVectorBase* p)
     {
         CopyVectorBase(p, (std.NativeVectorBase*)((nint)a + 20));
         std.NativeVectorBase* s = p;
         return s;
     }
 
-    internal static std.kh* GetKeyCompare(std.ke* a, std.kh* p)
+    internal static std.StringKeyCompare* GetKeyCompare(std.StringTree* a, std.StringKeyCompare* p)
     {
-        std.kh* s = p;
+        std.StringKeyCompare* s = p;
         return s;
     }
 
-    internal static void CopyTree(std.ke* a, std.ke* _Right)
+    internal static void CopyTree(std.StringTree* a, std.StringTree* _Right)
     {
-        *TreeRoot(a) = bav(a, *TreeRoot(_Right), *(std.ly._Node**)((nint)a + 24));
+        *TreeRoot(a) = CopySubtree(a, *TreeRoot(_Right), *(std.StringTreeNodes._Node**)((nint)a + 24));
         *(int*)((nint)a + 28) = (int)TreeSize(_Right);
         if (*IsNil(*TreeRoot(a)) == 0)
         {
@@ -544,44 +544,44 @@ internal unsafe partial class Module1
         }
     }
 
-    internal static void EraseSubtree(std.ke* a, std.ly._Node* _Rootnode)
+    internal static void EraseSubtree(std.StringTree* a, std.StringTreeNodes._Node* _Rootnode)
     {
-        std.ly._Node* p = _Rootnode;
+        std.StringTreeNodes._Node* p = _Rootnode;
         while (*IsNil(p) == 0)
         {
             EraseSubtree(a, *RightOf(p));
             p = *LeftOf(p);
-            DestroyNode((std.mt*)((nint)a + 12), _Rootnode);
-            DeallocateNode((std.mt*)((nint)a + 12), _Rootnode, 1u);
+            DestroyNode((std.StringNodeAllocator*)((nint)a + 12), _Rootnode);
+            DeallocateNode((std.StringNodeAllocator*)((nint)a + 12), _Rootnode, 1u);
             _Rootnode = p;
         }
     }
 
-    internal static void InitTree(std.ke* a)
+    internal static void InitTree(std.StringTree* a)
     {
-        *(std.ly._Node**)((nint)a + 24) = bce(a);
-        *IsNil(*(std.ly._Node**)((nint)a + 24)) = 1;
+        *(std.StringTreeNodes._Node**)((nint)a + 24) = NewHeadNode(a);
+        *IsNil(*(std.StringTreeNodes._Node**)((nint)a + 24)) = 1;
         *(int*)TreeRoot(a) = *(int*)((nint)a + 24);
         *(int*)TreeLeftmost(a) = *(int*)((nint)a + 24);
         *(int*)TreeRightmost(a) = *(int*)((nint)a + 24);
         *(int*)((nint)a + 28) = 0;
     }
 
-    internal static std.ly._Node** TreeLeftmost(std.ke* a)
+    internal static std.StringTreeNodes._Node** TreeLeftmost(std.StringTree* a)
     {
-        std.ly._Node** p = LeftOf(*(std.ly._Node**)((nint)a + 24));
+        std.StringTreeNodes._Node** p = LeftOf(*(std.StringTreeNodes._Node**)((nint)a + 24));
         return p;
     }
 
-    internal static std.ly._Node** TreeRightmost(std.ke* a)
+    internal static std.StringTreeNodes._Node** TreeRightmost(std.StringTree* a)
     {
-        std.ly._Node** p = RightOf(*(std.ly._Node**)((nint)a + 24));
+        std.StringTreeNodes._Node** p = RightOf(*(std.StringTreeNodes._Node**)((nint)a + 24));
         return p;
     }
 
-    internal static std.ly._Node** TreeRoot(std.ke* a)
+    internal static std.StringTreeNodes._Node** TreeRoot(std.StringTree* a)
     {
-        std.ly._Node** p = ParentOf(*(std.ly._Node**)((nint)a + 24));
+        std.StringTreeNodes._Node** p = ParentOf(*(std.StringTreeNodes._Node**)((nint)a + 24));
         return p;
     }
 
@@ -591,16 +591,16 @@ internal unsafe partial class Module1
         return a;
     }
 
-    internal static std.ke.iterator* InitTreeIterator(std.ke.iterator* a, std.ly._Node* _Pnode, std.ke* _Plist)
+    internal static std.StringTree.iterator* InitTreeIterator(std.StringTree.iterator* a, std.StringTreeNodes._Node* _Pnode, std.StringTree* _Plist)
     {
-        InitTreeConstIterator((std.ke.const_iterator*)a, _Pnode, _Plist);
+        InitTreeConstIterator((std.StringTree.const_iterator*)a, _Pnode, _Plist);
         return a;
     }
 
-    internal static std.ke.const_iterator* InitTreeConstIterator(std.ke.const_iterator* a, std.ly._Node* _Pnode, std.ke* _Plist)
+    internal static std.StringTree.const_iterator* InitTreeConstIterator(std.StringTree.const_iterator* a, std.StringTreeNodes._Node* _Pnode, std.StringTree* _Plist)
     {
-        InitTreeIteratorBase((std.mn*)a);
-        *(std.ly._Node**)((nint)a + 4) = _Pnode;
+        InitTreeIteratorBase((std.TreeIteratorBase*)a);
+        *(std.StringTreeNodes._Node**)((nint)a + 4) = _Pnode;
         if (_Plist == null)
         {
             _invalid_parameter_noinfo();
@@ -610,7 +610,7 @@ internal unsafe partial class Module1
     }
 
     [return: MarshalAs(UnmanagedType.U1)]
-    internal static bool TreeIteratorEquals(std.ke.const_iterator* a, std.ke.const_iterator* _Right)
+    internal static bool TreeIteratorEquals(std.StringTree.const_iterator* a, std.StringTree.const_iterator* _Right)
     {
         if (!IsIteratorValid((std._Iterator_base_aux*)a) || !IsSameIterator((std._Iterator_base_aux*)a, (std._Iterator_base_aux*)_Right))
         {
@@ -629,56 +629,56 @@ internal unsafe partial class Module1
         return p;
     }
 
-    internal static void TreeIteratorIncrement(std.ke.const_iterator* a)
+    internal static void TreeIteratorIncrement(std.StringTree.const_iterator* a)
     {
         if (!IsIteratorValid((std._Iterator_base_aux*)a))
         {
             _invalid_parameter_noinfo();
         }
-        if (*IsNil(*(std.ly._Node**)((nint)a + 4)) != 0)
+        if (*IsNil(*(std.StringTreeNodes._Node**)((nint)a + 4)) != 0)
         {
             _invalid_parameter_noinfo();
         }
-        else if (*IsNil(*RightOf(*(std.ly._Node**)((nint)a + 4))) == 0)
+        else if (*IsNil(*RightOf(*(std.StringTreeNodes._Node**)((nint)a + 4))) == 0)
         {
-            *(std.ly._Node**)((nint)a + 4) = TreeMin(*RightOf(*(std.ly._Node**)((nint)a + 4)));
+            *(std.StringTreeNodes._Node**)((nint)a + 4) = TreeMin(*RightOf(*(std.StringTreeNodes._Node**)((nint)a + 4)));
         }
         else
         {
-            std.ly._Node* p;
+            std.StringTreeNodes._Node* p;
             while (true)
             {
-                p = *ParentOf(*(std.ly._Node**)((nint)a + 4));
+                p = *ParentOf(*(std.StringTreeNodes._Node**)((nint)a + 4));
                 if (*IsNil(p) != 0 || *(int*)((nint)a + 4) != *(int*)RightOf(p))
                 {
                     break;
                 }
-                *(std.ly._Node**)((nint)a + 4) = p;
+                *(std.StringTreeNodes._Node**)((nint)a + 4) = p;
             }
-            *(std.ly._Node**)((nint)a + 4) = p;
+            *(std.StringTreeNodes._Node**)((nint)a + 4) = p;
         }
     }
 
-    internal static std.ly._Node* GetIteratorNode(std.ke.const_iterator* a)
+    internal static std.StringTreeNodes._Node* GetIteratorNode(std.StringTree.const_iterator* a)
     {
-        std.ly._Node* p = *(std.ly._Node**)((nint)a + 4);
+        std.StringTreeNodes._Node* p = *(std.StringTreeNodes._Node**)((nint)a + 4);
         return p;
     }
 
-    internal static std.du* InitByteIteratorBase(std.du* a)
+    internal static std.ByteConstIterator* InitByteIteratorBase(std.ByteConstIterator* a)
     {
-        apf((std.gg*)a);
+        ResetByteIteratorBase((std.ByteIteratorBase*)a);
         *(int*)((nint)a + 4) = 0;
         return a;
     }
 
-    internal static std.mn* InitTreeIteratorBase(std.mn* a)
+    internal static std.TreeIteratorBase* InitTreeIteratorBase(std.TreeIteratorBase* a)
     {
-        InitIteratorBase((std.mp*)a);
+        InitIteratorBase((std.TreeIteratorCore*)a);
         return a;
     }
 
-    internal static std.mp* InitIteratorBase(std.mp* a)
+    internal static std.TreeIteratorCore* InitIteratorBase(std.TreeIteratorCore* a)
     {
         ResetIteratorBase((std._Iterator_base_aux*)a);
         return a;
@@ -690,55 +690,55 @@ internal unsafe partial class Module1
         return a;
     }
 
-    internal static uint RefVectorMaxSize(std.ku* a)
+    internal static uint RefVectorMaxSize(std.RefVector* a)
     {
         uint p = RefAllocatorMaxSize((std.NativeStringBuffer*)((nint)a + 8));
         return p;
     }
 
-    internal static void RefVectorDestroyRange(std.ku* a, QuavilorFramework.kk* _First, QuavilorFramework.kk* _Last)
+    internal static void RefVectorDestroyRange(std.RefVector* a, QuavilorFramework.SharedRef* _First, QuavilorFramework.SharedRef* _Last)
     {
-        bdb(_First, _Last, (std.NativeStringBuffer*)((nint)a + 8));
+        DestroySharedRefRange(_First, _Last, (std.NativeStringBuffer*)((nint)a + 8));
     }
 
-    internal static void DeallocateRefs(std.NativeStringBuffer* a, QuavilorFramework.kk* _Ptr, uint __unnamed001)
+    internal static void DeallocateRefs(std.NativeStringBuffer* a, QuavilorFramework.SharedRef* _Ptr, uint __unnamed001)
     {
         delete((void*)_Ptr);
     }
 
-    internal static QuavilorFramework.kk* AllocateRefs(std.NativeStringBuffer* a, uint _Count)
+    internal static QuavilorFramework.SharedRef* AllocateRefs(std.NativeStringBuffer* a, uint _Count)
     {
-        QuavilorFramework.kk* p = bdd(_Count, null);
+        QuavilorFramework.SharedRef* p = AllocateSharedRefArray(_Count, null);
         return p;
     }
 
-    internal static sbyte* ColorOf(std.ly._Node* _Pnode)
+    internal static sbyte* ColorOf(std.StringTreeNodes._Node* _Pnode)
     {
         sbyte* a = (sbyte*)((nint)_Pnode + 68);
         return a;
     }
 
-    internal static std.ly._Node** ParentOf(std.ly._Node* _Pnode)
+    internal static std.StringTreeNodes._Node** ParentOf(std.StringTreeNodes._Node* _Pnode)
     {
-        std.ly._Node** a = (std.ly._Node**)((nint)_Pnode + 4);
+        std.StringTreeNodes._Node** a = (std.StringTreeNodes._Node**)((nint)_Pnode + 4);
         return a;
     }
 
-    internal static std.ko* ValueOf(std.ly._Node* _Pnode)
+    internal static std.StringPair* ValueOf(std.StringTreeNodes._Node* _Pnode)
     {
-        std.ko* a = (std.ko*)((nint)_Pnode + 12);
+        std.StringPair* a = (std.StringPair*)((nint)_Pnode + 12);
         return a;
     }
 
-    internal static uint TreeSize(std.ke* a)
+    internal static uint TreeSize(std.StringTree* a)
     {
         uint p = (uint)(*(int*)((nint)a + 28));
         return p;
     }
 
-    internal static void RotateLeft(std.ke* a, std.ly._Node* _Wherenode)
+    internal static void RotateLeft(std.StringTree* a, std.StringTreeNodes._Node* _Wherenode)
     {
-        std.ly._Node* p = *RightOf(_Wherenode);
+        std.StringTreeNodes._Node* p = *RightOf(_Wherenode);
         *(int*)RightOf(_Wherenode) = *(int*)LeftOf(p);
         if (*IsNil(*LeftOf(p)) == 0)
         {
@@ -761,29 +761,29 @@ internal unsafe partial class Module1
         *ParentOf(_Wherenode) = p;
     }
 
-    internal static std.ly._Node* TreeMax(std.ly._Node* _Pnode)
+    internal static std.StringTreeNodes._Node* TreeMax(std.StringTreeNodes._Node* _Pnode)
     {
         while (*IsNil(*RightOf(_Pnode)) == 0)
         {
             _Pnode = *RightOf(_Pnode);
         }
-        std.ly._Node* a = _Pnode;
+        std.StringTreeNodes._Node* a = _Pnode;
         return a;
     }
 
-    internal static std.ly._Node* TreeMin(std.ly._Node* _Pnode)
+    internal static std.StringTreeNodes._Node* TreeMin(std.StringTreeNodes._Node* _Pnode)
     {
         while (*IsNil(*LeftOf(_Pnode)) == 0)
         {
             _Pnode = *LeftOf(_Pnode);
         }
-        std.ly._Node* a = _Pnode;
+        std.StringTreeNodes._Node* a = _Pnode;
         return a;
     }
 
-    internal static void RotateRight(std.ke* a, std.ly._Node* _Wherenode)
+    internal static void RotateRight(std.StringTree* a, std.StringTreeNodes._Node* _Wherenode)
     {
-        std.ly._Node* p = *LeftOf(_Wherenode);
+        std.StringTreeNodes._Node* p = *LeftOf(_Wherenode);
         *(int*)LeftOf(_Wherenode) = *(int*)RightOf(p);
         if (*IsNil(*RightOf(p)) == 0)
         {
@@ -806,40 +806,40 @@ internal unsafe partial class Module1
         *ParentOf(_Wherenode) = p;
     }
 
-    internal static void DeallocateNode(std.mt* a, std.ly._Node* _Ptr, uint __unnamed001)
+    internal static void DeallocateNode(std.StringNodeAllocator* a, std.StringTreeNodes._Node* _Ptr, uint __unnamed001)
     {
         delete((void*)_Ptr);
     }
 
-    internal static void DestroyNode(std.mt* a, std.ly._Node* _Ptr)
+    internal static void DestroyNode(std.StringNodeAllocator* a, std.StringTreeNodes._Node* _Ptr)
     {
         DestroyNodeValue(_Ptr);
     }
 
-    internal static void DestroyNodePointer(std.mu* a, std.ly._Node** _Ptr)
+    internal static void DestroyNodePointer(std.StringNodePointerAllocator* a, std.StringTreeNodes._Node** _Ptr)
     {
         DestroyPointer(_Ptr);
     }
 
-    internal static std.kd* InitRefVectorIterator(std.kd* a, QuavilorFramework.kk* _Ptr, std._Container_base_aux* _Pvector)
+    internal static std.RefVectorIterator* InitRefVectorIterator(std.RefVectorIterator* a, QuavilorFramework.SharedRef* _Ptr, std._Container_base_aux* _Pvector)
     {
-        InitRefIteratorBase((std.mv*)a);
+        InitRefIteratorBase((std.RefIteratorBase*)a);
         if (_Pvector == null || (uint)*(int*)((nint)_Pvector + 12) > (nuint)(nint)_Ptr || !((nuint)(nint)_Ptr <= (uint)*(int*)((nint)_Pvector + 16)))
         {
             _invalid_parameter_noinfo();
         }
         BindIteratorToContainer((std._Iterator_base_aux*)a, _Pvector);
-        *(QuavilorFramework.kk**)((nint)a + 4) = _Ptr;
+        *(QuavilorFramework.SharedRef**)((nint)a + 4) = _Ptr;
         return a;
     }
 
-    internal static std.mv* InitRefIteratorBase(std.mv* a)
+    internal static std.RefIteratorBase* InitRefIteratorBase(std.RefIteratorBase* a)
     {
-        InitRefIteratorCore((std.mw*)a);
+        InitRefIteratorCore((std.RefIteratorCore*)a);
         return a;
     }
 
-    internal static std.mw* InitRefIteratorCore(std.mw* a)
+    internal static std.RefIteratorCore* InitRefIteratorCore(std.RefIteratorCore* a)
     {
         ResetIteratorBase((std._Iterator_base_aux*)a);
         return a;
@@ -861,75 +861,75 @@ internal unsafe partial class Module1
         return s;
     }
 
-    internal static std.ly._Node* AllocateNodes(std.mt* a, uint _Count)
+    internal static std.StringTreeNodes._Node* AllocateNodes(std.StringNodeAllocator* a, uint _Count)
     {
-        std.ly._Node* p = bdi(_Count, null);
+        std.StringTreeNodes._Node* p = AllocateStringNodeArray(_Count, null);
         return p;
     }
 
-    internal static void ConstructNodePointer(std.mu* a, std.ly._Node** _Ptr, std.ly._Node** _Val)
+    internal static void ConstructNodePointer(std.StringNodePointerAllocator* a, std.StringTreeNodes._Node** _Ptr, std.StringTreeNodes._Node** _Val)
     {
         ConstructPointer(_Ptr, _Val);
     }
 
-    internal static byte* CopyBytesUnchecked(std.ej* a, std.du _First, std.du _Last, byte* _Ptr)
+    internal static byte* CopyBytesUnchecked(std.ByteVector* a, std.ByteConstIterator _First, std.ByteConstIterator _Last, byte* _Ptr)
     {
-        byte* p = bdo(_First, _Last, _Ptr, (std.ChainHolder*)((nint)a + 8));
+        byte* p = UninitCopyBytes(_First, _Last, _Ptr, (std.ChainHolder*)((nint)a + 8));
         return p;
     }
 
-    internal static QuavilorFramework.kk* CopyRefsUnchecked(std.ku* a, std.kd _First, std.kd _Last, QuavilorFramework.kk* _Ptr)
+    internal static QuavilorFramework.SharedRef* CopyRefsUnchecked(std.RefVector* a, std.RefVectorIterator _First, std.RefVectorIterator _Last, QuavilorFramework.SharedRef* _Ptr)
     {
-        QuavilorFramework.kk* p = bdq(_First, _Last, _Ptr, (std.NativeStringBuffer*)((nint)a + 8));
+        QuavilorFramework.SharedRef* p = UninitCopySharedRefs(_First, _Last, _Ptr, (std.NativeStringBuffer*)((nint)a + 8));
         return p;
     }
 
-    internal static std.gd* ConvertAllocator(std.gd* a, std.ChainHolder* p)
+    internal static std.RebindAllocator* ConvertAllocator(std.RebindAllocator* a, std.ChainHolder* p)
     {
         return a;
     }
 
-    internal static std.gd* ConvertAllocator(std.gd* a, std.NativeStringBuffer* p)
+    internal static std.RebindAllocator* ConvertAllocator(std.RebindAllocator* a, std.NativeStringBuffer* p)
     {
         return a;
     }
 
-    internal static std.mu* ConstructNodePointerAllocator(std.mu* a, std.NativeVectorBase* p)
+    internal static std.StringNodePointerAllocator* ConstructNodePointerAllocator(std.StringNodePointerAllocator* a, std.NativeVectorBase* p)
     {
         return a;
     }
 
-    internal static void DestroyNodeValue(std.ly._Node* _Ptr)
+    internal static void DestroyNodeValue(std.StringTreeNodes._Node* _Ptr)
     {
         DeleteNode(_Ptr, 0u);
     }
 
-    internal static void DestroyPointer(std.ly._Node** _Ptr)
+    internal static void DestroyPointer(std.StringTreeNodes._Node** _Ptr)
     {
     }
 
-    internal static std.mt* ConstructNodeAllocator(std.mt* a, std.NativeVectorBase* p)
+    internal static std.StringNodeAllocator* ConstructNodeAllocator(std.StringNodeAllocator* a, std.NativeVectorBase* p)
     {
         return a;
     }
 
-    internal static void ConstructPointer(std.ly._Node** _Ptr, std.ly._Node** _Val)
+    internal static void ConstructPointer(std.StringTreeNodes._Node** _Ptr, std.StringTreeNodes._Node** _Val)
     {
-        std.ly._Node** a;
+        std.StringTreeNodes._Node** a;
         void* s = (void*)_Ptr;
-        a = (std.ly._Node**)AllocatePlacement(4u, s);
+        a = (std.StringTreeNodes._Node**)AllocatePlacement(4u, s);
         if (a != null)
         {
             *(int*)a = *(int*)_Val;
         }
     }
 
-    internal static std.gd* ConvertAllocator(std.gd* a, std.NativeVectorBase* p)
+    internal static std.RebindAllocator* ConvertAllocator(std.RebindAllocator* a, std.NativeVectorBase* p)
     {
         return a;
     }
 
-    internal static void* DeleteNode(std.ly._Node* a, uint p)
+    internal static void* DeleteNode(std.StringTreeNodes._Node* a, uint p)
     {
         DestroyNodeFields(a);
         if ((p & 1u) != 0)
@@ -940,14 +940,14 @@ internal unsafe partial class Module1
         return s;
     }
 
-    internal static void DestroyNodeFields(std.ly._Node* a)
+    internal static void DestroyNodeFields(std.StringTreeNodes._Node* a)
     {
-        ayn((std.ko*)((nint)a + 12));
+        DestroyStringPair((std.StringPair*)((nint)a + 12));
     }
 
     internal static string ElementRecordToString(std.ElementRecord* @string)
     {
-        string a = bdt(@string);
+        string a = ToManagedString(@string);
         return a;
     }
 
@@ -964,28 +964,28 @@ internal unsafe partial class Module1
         return p;
     }
 
-    internal static std._Nonscalar_ptr_iterator_tag GetRefPointerCategory(QuavilorFramework.kk** a, QuavilorFramework.kk** p)
+    internal static std._Nonscalar_ptr_iterator_tag GetRefPointerCategory(QuavilorFramework.SharedRef** a, QuavilorFramework.SharedRef** p)
     {
         std._Nonscalar_ptr_iterator_tag s, t;
         s = t;
         return s;
     }
 
-    internal static void DestroyRefRange(QuavilorFramework.kk* _First, QuavilorFramework.kk* _Last, std.NativeStringBuffer* _Al, std._Nonscalar_ptr_iterator_tag __unnamed003)
+    internal static void DestroyRefRange(QuavilorFramework.SharedRef* _First, QuavilorFramework.SharedRef* _Last, std.NativeStringBuffer* _Al, std._Nonscalar_ptr_iterator_tag __unnamed003)
     {
         while ((nint)_First != (nint)_Last)
         {
             DestroyRef(_Al, _First);
-            _First = (QuavilorFramework.kk*)((nint)_First + 8);
+            _First = (QuavilorFramework.SharedRef*)((nint)_First + 8);
         }
     }
 
-    internal static void DestroyRef(std.NativeStringBuffer* a, QuavilorFramework.kk* _Ptr)
+    internal static void DestroyRef(std.NativeStringBuffer* a, QuavilorFramework.SharedRef* _Ptr)
     {
         DestroyRefValue(_Ptr);
     }
 
-    internal static byte* UncheckedBytePointer(std.du* _It)
+    internal static byte* UncheckedBytePointer(std.ByteConstIterator* _It)
     {
         byte* a;
         std._Different_checked_iterator_base_type_tag p;
@@ -993,7 +993,7 @@ internal unsafe partial class Module1
         return a;
     }
 
-    internal static std._Scalar_ptr_iterator_tag GetByteIteratorCategory(std.du* a, byte** p)
+    internal static std._Scalar_ptr_iterator_tag GetByteIteratorCategory(std.ByteConstIterator* a, byte** p)
     {
         std._Scalar_ptr_iterator_tag s, t;
         s = t;
@@ -1013,27 +1013,27 @@ internal unsafe partial class Module1
         return p;
     }
 
-    internal static QuavilorFramework.kk* UncheckedRefPointer(std.kd* _It)
+    internal static QuavilorFramework.SharedRef* UncheckedRefPointer(std.RefVectorIterator* _It)
     {
-        QuavilorFramework.kk* a;
+        QuavilorFramework.SharedRef* a;
         std._Different_checked_iterator_base_type_tag p;
         a = CheckedRefPointer(_It, p);
         return a;
     }
 
-    internal static std._Nonscalar_ptr_iterator_tag GetRefVectorIteratorCategory(std.kd* a, QuavilorFramework.kk** p)
+    internal static std._Nonscalar_ptr_iterator_tag GetRefVectorIteratorCategory(std.RefVectorIterator* a, QuavilorFramework.SharedRef** p)
     {
         std._Nonscalar_ptr_iterator_tag s, t;
         s = t;
         return s;
     }
 
-    internal static void DestroyRefValue(QuavilorFramework.kk* _Ptr)
+    internal static void DestroyRefValue(QuavilorFramework.SharedRef* _Ptr)
     {
         DeleteRef(_Ptr, 0u);
     }
 
-    internal static void* DeleteRef(QuavilorFramework.kk* a, uint p)
+    internal static void* DeleteRef(QuavilorFramework.SharedRef* a, uint p)
     {
         ReleaseSharedRef(a);
         if ((p & 1u) != 0)
@@ -1044,32 +1044,32 @@ internal unsafe partial class Module1
         return s;
     }
 
-    internal static void ConstructRef(std.NativeStringBuffer* a, QuavilorFramework.kk* _Ptr, QuavilorFramework.kk* _Val)
+    internal static void ConstructRef(std.NativeStringBuffer* a, QuavilorFramework.SharedRef* _Ptr, QuavilorFramework.SharedRef* _Val)
     {
-        bef(_Ptr, _Val);
+        ConstructSharedRef(_Ptr, _Val);
     }
 
-    internal static byte* CheckedBytePointer(std.du* _It, std._Different_checked_iterator_base_type_tag __unnamed001)
+    internal static byte* CheckedBytePointer(std.ByteConstIterator* _It, std._Different_checked_iterator_base_type_tag __unnamed001)
     {
         byte* a = GetByteIteratorPointer(_It);
         return a;
     }
 
-    internal static QuavilorFramework.kk* CheckedRefPointer(std.kd* _It, std._Different_checked_iterator_base_type_tag __unnamed001)
+    internal static QuavilorFramework.SharedRef* CheckedRefPointer(std.RefVectorIterator* _It, std._Different_checked_iterator_base_type_tag __unnamed001)
     {
-        QuavilorFramework.kk* a = GetRefIteratorPointer(_It);
+        QuavilorFramework.SharedRef* a = GetRefIteratorPointer(_It);
         return a;
     }
 
-    internal static byte* GetByteIteratorPointer(std.du* a)
+    internal static byte* GetByteIteratorPointer(std.ByteConstIterator* a)
     {
         byte* p = *(byte**)((nint)a + 4);
         return p;
     }
 
-    internal static QuavilorFramework.kk* GetRefIteratorPointer(std.kd* a)
+    internal static QuavilorFramework.SharedRef* GetRefIteratorPointer(std.RefVectorIterator* a)
     {
-        QuavilorFramework.kk* p = *(QuavilorFramework.kk**)((nint)a + 4);
+        QuavilorFramework.SharedRef* p = *(QuavilorFramework.SharedRef**)((nint)a + 4);
         return p;
     }
 
@@ -1081,7 +1081,7 @@ internal unsafe partial class Module1
 
     internal static void* DeleteUsbControlIO(USBControlIO* a, uint p)
     {
-        bfa(a);
+        DestroyUsbControlIO(a);
         if ((p & 1u) != 0)
         {
             delete((void*)a);

@@ -488,7 +488,7 @@ internal partial class Module1
 
     internal static unsafe KeyIterator* InitKeyIterPtr(KeyIterator* iterator, ElementRecord* _Ptr, _Container_base_aux* _Pvector)
     {
-        Module1.ResetMoHolder((KeyIteratorHolder*)iterator);
+        Module1.ResetKeyIteratorHolder((KeyIteratorHolder*)iterator);
         if (_Pvector == null || (uint)(*(int*)((nint)_Pvector + 12L)) > (nuint)(nint)_Ptr || !((nuint)(nint)_Ptr <= (uint)(*(int*)((nint)_Pvector + 16L))))
         {
             Module1._invalid_parameter_noinfo();
@@ -505,13 +505,13 @@ internal partial class Module1
         return result;
     }
 
-    internal static unsafe KeyIteratorHolder* ResetMoHolder(KeyIteratorHolder* holder)
+    internal static unsafe KeyIteratorHolder* ResetKeyIteratorHolder(KeyIteratorHolder* holder)
     {
-        Module1.ResetMqBase((KeyIteratorHolderBase*)holder);
+        Module1.ResetKeyIteratorHolderBase((KeyIteratorHolderBase*)holder);
         return holder;
     }
 
-    internal static unsafe KeyIteratorHolderBase* ResetMqBase(KeyIteratorHolderBase* holderBase)
+    internal static unsafe KeyIteratorHolderBase* ResetKeyIteratorHolderBase(KeyIteratorHolderBase* holderBase)
     {
         Module1.ResetIteratorBase((_Iterator_base_aux*)holderBase);
         return holderBase;
@@ -559,7 +559,7 @@ internal partial class Module1
         return result;
     }
 
-    internal static unsafe GenericAllocator* ConvertGdAlloc(GenericAllocator* allocator, NativeListIterator* other)
+    internal static unsafe GenericAllocator* ConvertDeviceAllocator(GenericAllocator* allocator, NativeListIterator* other)
     {
         GenericAllocator* result = allocator;
         return result;
@@ -571,7 +571,7 @@ internal partial class Module1
         return result;
     }
 
-    internal static unsafe GenericAllocator* ConvertGdKeyAlloc(GenericAllocator* allocator, NativeSetNode* other)
+    internal static unsafe GenericAllocator* ConvertKeyAllocator(GenericAllocator* allocator, NativeSetNode* other)
     {
         GenericAllocator* result = allocator;
         return result;

@@ -2,7 +2,7 @@
  * The rest of Module1: module start-up state, memory on the process heap, the 28-byte wide
  * strings (std.ElementRecord: characters inline at offset 4 while the capacity at offset 24 is
  * below 8, else a heap pointer there; the length at offset 20), and the container helpers that
- * the other parts of Module1 call by their short names.
+ * the other parts of Module1 call.
  */
 using System;
 using System.Diagnostics;
@@ -150,15 +150,15 @@ internal unsafe partial class Module1
 
     internal static void ThrowKeyLengthError() => ThrowDeviceLengthError();
 
-    internal static void anw() => ThrowDeviceLengthError();
+    internal static void ThrowElementsLengthError() => ThrowDeviceLengthError();
 
-    internal static void aou() => ThrowDeviceLengthError();
+    internal static void ThrowDeviceInfosLengthError() => ThrowDeviceLengthError();
 
-    internal static void arg() => ThrowDeviceLengthError();
+    internal static void ThrowRecordsLengthError() => ThrowDeviceLengthError();
 
-    internal static void apy() => ThrowDeviceLengthError();
+    internal static void ThrowByteVectorLengthError() => ThrowDeviceLengthError();
 
-    internal static void bbr() => ThrowDeviceLengthError();
+    internal static void ThrowRefVectorLengthError() => ThrowDeviceLengthError();
 
     // Unlike the C++ operator, the block comes back zeroed, so a new native object starts empty.
     internal static void* @new(uint size)
@@ -233,7 +233,7 @@ internal unsafe partial class Module1
 
     internal static void ReleaseCounted(SSPCountedBase* a) => Interlocked.Decrement(ref *(int*)((nint)a + 4));
 
-    internal static void bef(kk* _Ptr, kk* _Val) => AssignSharedRef(_Ptr, _Val);
+    internal static void ConstructSharedRef(SharedRef* _Ptr, SharedRef* _Val) => AssignSharedRef(_Ptr, _Val);
 
     internal static _Container_base_aux* GetIteratorContainer(_Iterator_base_aux* a)
     {
@@ -311,7 +311,7 @@ internal unsafe partial class Module1
         }
     }
 
-    internal static string bdt(ElementRecord* a) => new string(ElementChars(a), 0, *(int*)((nint)a + 20));
+    internal static string ToManagedString(ElementRecord* a) => new string(ElementChars(a), 0, *(int*)((nint)a + 20));
 
     // Constructs an empty string in raw memory, then copies _Val into it.
     internal static void ConstructKeyElement(ElementRecord* _Ptr, ElementRecord* _Val)
@@ -331,7 +331,7 @@ internal unsafe partial class Module1
         *(int*)((nint)_Ptr + 140) = *(int*)((nint)_Val + 140);
     }
 
-    internal static void arv(DeviceInfo* _First, DeviceInfo* _Last, EntryAllocator* _Al)
+    internal static void DestroyDeviceInfoRange(DeviceInfo* _First, DeviceInfo* _Last, EntryAllocator* _Al)
     {
         for (; _First != _Last; _First = (DeviceInfo*)((nint)_First + 144))
         {
@@ -342,7 +342,7 @@ internal unsafe partial class Module1
         }
     }
 
-    internal static void ayn(ko* a)
+    internal static void DestroyStringPair(StringPair* a)
     {
         DisposeString((ElementRecord*)a);
         DisposeString((ElementRecord*)((nint)a + 28));
@@ -400,48 +400,48 @@ internal unsafe partial class Module1
 
     internal static ElementRecord* AllocateKeyArray(uint _Count, int hint) => (ElementRecord*)@new(_Count * 28u);
 
-    internal static DeviceInfo* arx(uint _Count, int hint) => (DeviceInfo*)@new(_Count * 144u);
+    internal static DeviceInfo* AllocateDeviceInfoArray(uint _Count, int hint) => (DeviceInfo*)@new(_Count * 144u);
 
-    internal static QuavilorFramework.USBSDK.SUSBInterfaceDescriptor* arj(RangeHolder* a, uint _Count) => (QuavilorFramework.USBSDK.SUSBInterfaceDescriptor*)@new(_Count * 28u);
+    internal static QuavilorFramework.USBSDK.SUSBInterfaceDescriptor* AllocateInterfaceArray(RangeHolder* a, uint _Count) => (QuavilorFramework.USBSDK.SUSBInterfaceDescriptor*)@new(_Count * 28u);
 
-    internal static QuavilorFramework.USBSDK.SUSBEndpointDescriptor* ars(uint _Count, int hint) => (QuavilorFramework.USBSDK.SUSBEndpointDescriptor*)@new(_Count);
+    internal static QuavilorFramework.USBSDK.SUSBEndpointDescriptor* AllocateEndpointArray(uint _Count, int hint) => (QuavilorFramework.USBSDK.SUSBEndpointDescriptor*)@new(_Count);
 
-    internal static _Aux_cont* asb(uint _Count, int hint) => (_Aux_cont*)@new(_Count * 4u);
+    internal static _Aux_cont* AllocateAuxArray(uint _Count, int hint) => (_Aux_cont*)@new(_Count * 4u);
 
-    internal static NodeTree._Node* ase(uint _Count, int hint) => (NodeTree._Node*)@new(_Count * 44u);
+    internal static NodeTree._Node* AllocateNodeArray(uint _Count, int hint) => (NodeTree._Node*)@new(_Count * 44u);
 
-    internal static byte* asg(uint _Count, int hint) => (byte*)@new(_Count);
+    internal static byte* AllocateByteArray(uint _Count, int hint) => (byte*)@new(_Count);
 
-    internal static kk* bdd(uint _Count, kk* hint) => (kk*)@new(_Count * 8u);
+    internal static SharedRef* AllocateSharedRefArray(uint _Count, SharedRef* hint) => (SharedRef*)@new(_Count * 8u);
 
-    internal static ly._Node* bdi(uint _Count, ly._Node* hint) => (ly._Node*)@new(_Count * 72u);
+    internal static StringTreeNodes._Node* AllocateStringNodeArray(uint _Count, StringTreeNodes._Node* hint) => (StringTreeNodes._Node*)@new(_Count * 72u);
 
-    internal static uint arn(RangeHolder* a) => uint.MaxValue / 28u;
+    internal static uint RangeHolderMaxSize(RangeHolder* a) => uint.MaxValue / 28u;
 
-    internal static uint apw(ej* a) => ChainHolderMaxSize((ChainHolder*)((nint)a + 8));
+    internal static uint ByteVectorMaxSize(ByteVector* a) => ChainHolderMaxSize((ChainHolder*)((nint)a + 8));
 
     // Allocators and the bases of the containers hold no state of their own.
-    internal static void amz(NodeAllocatorBaseH* a)
+    internal static void DisposeAllocatorH(NodeAllocatorBaseH* a)
     {
     }
 
-    internal static void amr(NodeAllocatorBaseC* a) => amz((NodeAllocatorBaseH*)a);
+    internal static void DisposeAllocatorC(NodeAllocatorBaseC* a) => DisposeAllocatorH((NodeAllocatorBaseH*)a);
 
-    internal static void anf(NodeAllocatorBaseF* a) => amz((NodeAllocatorBaseH*)a);
+    internal static void DisposeAllocatorF(NodeAllocatorBaseF* a) => DisposeAllocatorH((NodeAllocatorBaseH*)a);
 
-    internal static void arc(RecordListBaseA* a)
+    internal static void DisposeRecordListBaseA(RecordListBaseA* a)
     {
     }
 
-    internal static void bac(mb* a)
+    internal static void DestroyVectorHolderBase(VectorHolderBase* a)
     {
     }
 
-    internal static void bam(ml* a)
+    internal static void DestroyListHolderBase(ListHolderBase* a)
     {
     }
 
-    internal static void bbd(mm* a)
+    internal static void DestroyStringTreeTraits(StringTreeTraits* a)
     {
     }
 
@@ -463,17 +463,17 @@ internal unsafe partial class Module1
     internal static StringHolder* AssignStringHolder(StringHolder* a, StringHolder* p) => a;
 
     // Pointers, bytes and endpoint descriptors need no destruction.
-    internal static void aru(NodeTree._Node** _Ptr)
+    internal static void DestroyPointer(NodeTree._Node** _Ptr)
     {
     }
 
-    internal static void ash(byte* _First, byte* _Last, ChainHolder* _Al)
+    internal static void DestroyByteRange(byte* _First, byte* _Last, ChainHolder* _Al)
     {
     }
 
-    internal static void apx(ej* a, byte* _First, byte* _Last) => ash(_First, _Last, (ChainHolder*)((nint)a + 8));
+    internal static void ByteVectorDestroyRange(ByteVector* a, byte* _First, byte* _Last) => DestroyByteRange(_First, _Last, (ChainHolder*)((nint)a + 8));
 
-    internal static void arq(QuavilorFramework.USBSDK.SUSBEndpointDescriptor* _First, QuavilorFramework.USBSDK.SUSBEndpointDescriptor* _Last, MemoryHolder* _Al)
+    internal static void DestroyEndpointRange(QuavilorFramework.USBSDK.SUSBEndpointDescriptor* _First, QuavilorFramework.USBSDK.SUSBEndpointDescriptor* _Last, MemoryHolder* _Al)
     {
         for (; _First != _Last; _First = (QuavilorFramework.USBSDK.SUSBEndpointDescriptor*)((nint)_First + 1))
         {
@@ -481,7 +481,7 @@ internal unsafe partial class Module1
         }
     }
 
-    internal static void asl(QuavilorFramework.USBSDK.SUSBInterfaceDescriptor* _First, QuavilorFramework.USBSDK.SUSBInterfaceDescriptor* _Last, RangeHolder* _Al)
+    internal static void DestroyInterfaceRange(QuavilorFramework.USBSDK.SUSBInterfaceDescriptor* _First, QuavilorFramework.USBSDK.SUSBInterfaceDescriptor* _Last, RangeHolder* _Al)
     {
         for (; _First != _Last; _First = (QuavilorFramework.USBSDK.SUSBInterfaceDescriptor*)((nint)_First + 28))
         {
@@ -489,7 +489,7 @@ internal unsafe partial class Module1
         }
     }
 
-    internal static void arp(byte* _Ptr, uint _Count, byte* _Val, ChainHolder* _Al)
+    internal static void UninitFillBytes(byte* _Ptr, uint _Count, byte* _Val, ChainHolder* _Al)
     {
         for (uint i = 0u; i < _Count; i++)
         {
@@ -497,25 +497,25 @@ internal unsafe partial class Module1
         }
     }
 
-    internal static void asf(NodeTree._Node** _Ptr, NodeTree._Node** _Val) => *_Ptr = *_Val;
+    internal static void ConstructPointer(NodeTree._Node** _Ptr, NodeTree._Node** _Val) => *_Ptr = *_Val;
 
-    internal static void asi(NodeTree._Node* _Ptr) => DisposeNodeValue(NodeValue(_Ptr));
+    internal static void DestroyNodeValue(NodeTree._Node* _Ptr) => DisposeNodeValue(NodeValue(_Ptr));
 
     internal static void DestroyElementBase(ElementBase* a) => ElementsTidy(a);
 
-    internal static RecordCursor* ark(RecordCursor* a, QuavilorFramework.USBSDK.SUSBInterfaceDescriptor* _Ptr, _Container_base_aux* _Pvector)
+    internal static RecordCursor* InitRecordCursor(RecordCursor* a, QuavilorFramework.USBSDK.SUSBInterfaceDescriptor* _Ptr, _Container_base_aux* _Pvector)
     {
         InitRawCursor((RawCursor*)a, (byte*)_Ptr, _Pvector);
         return a;
     }
 
-    internal static du* apb(du* a, byte* _Ptr, _Container_base_aux* _Pvector)
+    internal static ByteConstIterator* InitByteIterator(ByteConstIterator* a, byte* _Ptr, _Container_base_aux* _Pvector)
     {
         InitRawCursor((RawCursor*)a, _Ptr, _Pvector);
         return a;
     }
 
-    internal static gg* apf(gg* a)
+    internal static ByteIteratorBase* ResetByteIteratorBase(ByteIteratorBase* a)
     {
         ResetIteratorBase((_Iterator_base_aux*)a);
         return a;
@@ -531,13 +531,13 @@ internal unsafe partial class Module1
         return a;
     }
 
-    internal static void aqu(RecordList* a) => RecordsTidy(a);
+    internal static void DestroyRecordList(RecordList* a) => RecordsTidy(a);
 
     /// <summary>
     /// Assigns a list of 28-byte interface descriptors: a leading int, then the list of endpoint
     /// bytes (ElementBase) at offset 4, which is copied deep.
     /// </summary>
-    internal static RecordList* aqt(RecordList* a, RecordList* p)
+    internal static RecordList* AssignRecordList(RecordList* a, RecordList* p)
     {
         if (a == p)
         {
@@ -564,7 +564,7 @@ internal unsafe partial class Module1
     }
 
     // The head node links to itself and is black (1).
-    internal static NodeTree._Node* aoo(ValueHolderBase* a)
+    internal static NodeTree._Node* NewHeadNode(ValueHolderBase* a)
     {
         NodeTree._Node* p = AllocateNodes((NodeAllocator*)((nint)a + 12), 1u);
         *LeftRef(p) = p;
@@ -579,7 +579,7 @@ internal unsafe partial class Module1
     /// Copies the subtree at _Rootnode under _Wherenode and returns the copy's root, or the head
     /// when _Rootnode is nil.
     /// </summary>
-    internal static NodeTree._Node* amv(ValueHolderBase* a, NodeTree._Node* _Rootnode, NodeTree._Node* _Wherenode)
+    internal static NodeTree._Node* CopySubtree(ValueHolderBase* a, NodeTree._Node* _Rootnode, NodeTree._Node* _Wherenode)
     {
         NodeTree._Node* head = (NodeTree._Node*)(nint)(*(int*)((nint)a + 24));
         if (*IsNilFlag(_Rootnode) != 0)
@@ -595,8 +595,8 @@ internal unsafe partial class Module1
             *(int*)((nint)NodeValue(p) + offset) = 0;
         }
         AssignNodeValue(NodeValue(p), NodeValue(_Rootnode));
-        *LeftRef(p) = amv(a, *LeftRef(_Rootnode), p);
-        *RightRef(p) = amv(a, *RightRef(_Rootnode), p);
+        *LeftRef(p) = CopySubtree(a, *LeftRef(_Rootnode), p);
+        *RightRef(p) = CopySubtree(a, *RightRef(_Rootnode), p);
         return p;
     }
 
@@ -609,9 +609,9 @@ internal unsafe partial class Module1
         }
     }
 
-    internal static ly._Node* bce(ke* a)
+    internal static StringTreeNodes._Node* NewHeadNode(StringTree* a)
     {
-        ly._Node* p = AllocateNodes((mt*)((nint)a + 12), 1u);
+        StringTreeNodes._Node* p = AllocateNodes((StringNodeAllocator*)((nint)a + 12), 1u);
         *LeftOf(p) = p;
         *ParentOf(p) = p;
         *RightOf(p) = p;
@@ -621,25 +621,25 @@ internal unsafe partial class Module1
     }
 
     // Copies a subtree of the string map: each value is a key string and a value string.
-    internal static ly._Node* bav(ke* a, ly._Node* _Rootnode, ly._Node* _Wherenode)
+    internal static StringTreeNodes._Node* CopySubtree(StringTree* a, StringTreeNodes._Node* _Rootnode, StringTreeNodes._Node* _Wherenode)
     {
-        ly._Node* head = *(ly._Node**)((nint)a + 24);
+        StringTreeNodes._Node* head = *(StringTreeNodes._Node**)((nint)a + 24);
         if (*IsNil(_Rootnode) != 0)
         {
             return head;
         }
-        ly._Node* p = AllocateNodes((mt*)((nint)a + 12), 1u);
+        StringTreeNodes._Node* p = AllocateNodes((StringNodeAllocator*)((nint)a + 12), 1u);
         *ParentOf(p) = _Wherenode;
         *ColorOf(p) = *ColorOf(_Rootnode);
         *IsNil(p) = 0;
         ConstructKeyElement((ElementRecord*)ValueOf(p), (ElementRecord*)ValueOf(_Rootnode));
         ConstructKeyElement((ElementRecord*)((nint)ValueOf(p) + 28), (ElementRecord*)((nint)ValueOf(_Rootnode) + 28));
-        *LeftOf(p) = bav(a, *LeftOf(_Rootnode), p);
-        *RightOf(p) = bav(a, *RightOf(_Rootnode), p);
+        *LeftOf(p) = CopySubtree(a, *LeftOf(_Rootnode), p);
+        *RightOf(p) = CopySubtree(a, *RightOf(_Rootnode), p);
         return p;
     }
 
-    internal static void azj(ke* a, ke* p)
+    internal static void AssignStringTree(StringTree* a, StringTree* p)
     {
         if (a != p)
         {
@@ -648,26 +648,26 @@ internal unsafe partial class Module1
         }
     }
 
-    internal static void azk(ke* a)
+    internal static void DestroyStringTree(StringTree* a)
     {
         ClearTree(a);
-        DeallocateNode((mt*)((nint)a + 12), *(ly._Node**)((nint)a + 24), 1u);
+        DeallocateNode((StringNodeAllocator*)((nint)a + 12), *(StringTreeNodes._Node**)((nint)a + 24), 1u);
     }
 
-    internal static uint alx(ej* a) => (uint)(*(int*)((nint)a + 16) - *(int*)((nint)a + 12));
+    internal static uint ByteVectorSize(ByteVector* a) => (uint)(*(int*)((nint)a + 16) - *(int*)((nint)a + 12));
 
-    internal static void azb(ej* a) => VectorTidy(a);
+    internal static void DestroyByteVector(ByteVector* a) => VectorTidy(a);
 
-    internal static void aza(ej* a)
+    internal static void ConstructByteVector(ByteVector* a)
     {
         *(int*)((nint)a + 12) = 0;
         *(int*)((nint)a + 16) = 0;
         *(int*)((nint)a + 20) = 0;
     }
 
-    internal static void aza(ej* a, ej* p)
+    internal static void ConstructByteVector(ByteVector* a, ByteVector* p)
     {
-        uint size = alx(p);
+        uint size = ByteVectorSize(p);
         if (VectorAllocate(a, size))
         {
             memmove_s((void*)(nint)(*(int*)((nint)a + 12)), size, (void*)(nint)(*(int*)((nint)p + 12)), size);
@@ -679,9 +679,9 @@ internal unsafe partial class Module1
     /// Resizes the byte vector to size: it shrinks by moving the last pointer, and grows by
     /// filling with val, into a new block when the capacity is short.
     /// </summary>
-    internal static void azw(ej* a, uint size, byte val)
+    internal static void ResizeByteVector(ByteVector* a, uint size, byte val)
     {
-        uint used = alx(a);
+        uint used = ByteVectorSize(a);
         if (size > (uint)(*(int*)((nint)a + 20) - *(int*)((nint)a + 12)))
         {
             byte* p = AllocateChain((ChainHolder*)((nint)a + 8), size);
@@ -697,32 +697,32 @@ internal unsafe partial class Module1
         *(int*)((nint)a + 16) = *(int*)((nint)a + 12) + (int)size;
     }
 
-    internal static byte* bdo(du _First, du _Last, byte* _Dest, ChainHolder* _Al)
+    internal static byte* UninitCopyBytes(ByteConstIterator _First, ByteConstIterator _Last, byte* _Dest, ChainHolder* _Al)
     {
         return CopyBytes(UncheckedBytePointer(&_First), UncheckedBytePointer(&_Last), _Dest, _Al, GetByteIteratorCategory(&_First, &_Dest), default(_Range_checked_iterator_tag));
     }
 
-    internal static kk* bdq(kd _First, kd _Last, kk* _Dest, NativeStringBuffer* _Al)
+    internal static SharedRef* UninitCopySharedRefs(RefVectorIterator _First, RefVectorIterator _Last, SharedRef* _Dest, NativeStringBuffer* _Al)
     {
-        for (kk* p = UncheckedRefPointer(&_First); p != UncheckedRefPointer(&_Last); p = (kk*)((nint)p + 8), _Dest = (kk*)((nint)_Dest + 8))
+        for (SharedRef* p = UncheckedRefPointer(&_First); p != UncheckedRefPointer(&_Last); p = (SharedRef*)((nint)p + 8), _Dest = (SharedRef*)((nint)_Dest + 8))
         {
             ConstructRef(_Al, _Dest, p);
         }
         return _Dest;
     }
 
-    internal static void bdb(kk* _First, kk* _Last, NativeStringBuffer* _Al)
+    internal static void DestroySharedRefRange(SharedRef* _First, SharedRef* _Last, NativeStringBuffer* _Al)
     {
         DestroyRefRange(_First, _Last, _Al, GetRefPointerCategory(&_First, &_Last));
     }
 
     // An SNMPWrapper holds only its settings (timeout, retries, status): nothing to release.
-    internal static void beo(SNMPWrapper* a)
+    internal static void DestroySnmpWrapper(SNMPWrapper* a)
     {
     }
 
     // A USBControlIO owns the wide port name at offset 0.
-    internal static void bfa(USBControlIO* a)
+    internal static void DestroyUsbControlIO(USBControlIO* a)
     {
         FreeWideBuffer(*(char**)a);
         *(char**)a = null;

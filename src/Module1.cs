@@ -64,12 +64,12 @@ internal partial class Module1
 
 	/// <summary>
 	/// The DisposeAllocator methods each cast to another base and forward the call. For example, D
-	/// goes to A, then to NodeTree, then to B, and ends in amz, so disposing at any of these levels
+	/// goes to A, then to NodeTree, then to B, and ends in DisposeAllocatorH, so disposing at any of these levels
 	/// runs the same final step.
 	/// </summary>
 	internal unsafe static void DisposeAllocatorG(NodeAllocatorBaseG* a)
 	{
-		amr((NodeAllocatorBaseC*)a);
+		DisposeAllocatorC((NodeAllocatorBaseC*)a);
 	}
 
 	internal unsafe static void DisposeAllocatorD(NodeAllocatorBaseD* a)
@@ -79,7 +79,7 @@ internal partial class Module1
 
 	internal unsafe static void DisposeAllocatorE(NodeAllocatorBaseE* a)
 	{
-		anf((NodeAllocatorBaseF*)a);
+		DisposeAllocatorF((NodeAllocatorBaseF*)a);
 	}
 
 	internal unsafe static void DisposeAllocatorA(NodeAllocatorBaseA* a)
@@ -94,7 +94,7 @@ internal partial class Module1
 
 	internal unsafe static void DisposeAllocatorB(NodeAllocatorBaseB* a)
 	{
-		amz((NodeAllocatorBaseH*)a);
+		DisposeAllocatorH((NodeAllocatorBaseH*)a);
 	}
 
 	/// <summary>
@@ -185,11 +185,11 @@ internal partial class Module1
 		{
 			return false;
 		}
-		// A request above ElementsMaxSize goes to anw instead of allocating, and the pointers stay
+		// A request above ElementsMaxSize goes to ThrowElementsLengthError instead of allocating, and the pointers stay
 		// zero.
 		if (ElementsMaxSize(a) < _Capacity)
 		{
-			anw();
+			ThrowElementsLengthError();
 		}
 		else
 		{
@@ -245,12 +245,12 @@ internal partial class Module1
 	}
 
 	/// <summary>
-	/// Copies the source's nodes under this tree's head with amv and adopts the source's count. The
+	/// Copies the source's nodes under this tree's head with CopySubtree and adopts the source's count. The
 	/// head must already exist, because RootRef reads through it.
 	/// </summary>
 	internal unsafe static void CopyTree(ValueHolderBase* a, ValueHolderBase* _Right)
 	{
-		*RootRef(a) = amv(a, *RootRef(_Right), (NodeTree._Node*)*(int*)((byte*)a + 24));
+		*RootRef(a) = CopySubtree(a, *RootRef(_Right), (NodeTree._Node*)*(int*)((byte*)a + 24));
 		*(int*)((byte*)a + 28) = (int)TreeSize(_Right);
 		// When the copied root is the nil head, leftmost and rightmost must point back at the
 		// head. MinNode and MaxNode are used only on a real root.
@@ -267,13 +267,13 @@ internal partial class Module1
 	}
 
 	/// <summary>
-	/// Stores the node from aoo as the head and marks it nil. It then points root, leftmost and
+	/// Stores the node from NewHeadNode as the head and marks it nil. It then points root, leftmost and
 	/// rightmost at the head and sets the count to 0. The head is written first because all three
 	/// references are read through it.
 	/// </summary>
 	internal unsafe static void InitTree(ValueHolderBase* a)
 	{
-		*(int*)((byte*)a + 24) = (int)aoo(a);
+		*(int*)((byte*)a + 24) = (int)NewHeadNode(a);
 		*IsNilFlag((NodeTree._Node*)*(int*)((byte*)a + 24)) = 1;
 		*RootRef(a) = (NodeTree._Node*)*(int*)((byte*)a + 24);
 		*LeftmostRef(a) = (NodeTree._Node*)*(int*)((byte*)a + 24);
@@ -301,10 +301,10 @@ internal partial class Module1
 		{
 			return false;
 		}
-		// A capacity above DeviceInfosMaxSize calls aou and allocates nothing.
+		// A capacity above DeviceInfosMaxSize calls ThrowDeviceInfosLengthError and allocates nothing.
 		if (DeviceInfosMaxSize(a) < _Capacity)
 		{
-			aou();
+			ThrowDeviceInfosLengthError();
 		}
 		else
 		{
@@ -411,12 +411,12 @@ internal partial class Module1
 	}
 
 	/// <summary>
-	/// Hands arp the count, the fill value and the allocator at offset 8, then returns the address
+	/// Hands UninitFillBytes the count, the fill value and the allocator at offset 8, then returns the address
 	/// just past the filled range. For example, a count of 4 returns _Ptr+4.
 	/// </summary>
 	internal unsafe static byte* FillRawBuffer(RawBuffer* a, byte* _Ptr, uint _Count, byte* _Val)
 	{
-		arp(_Ptr, _Count, _Val, (ChainHolder*)((byte*)a + 8));
+		UninitFillBytes(_Ptr, _Count, _Val, (ChainHolder*)((byte*)a + 8));
 		return _Ptr + _Count;
 	}
 
@@ -497,7 +497,7 @@ internal partial class Module1
 
 	internal unsafe static void DestroyElements(ElementBase* a, SUSBEndpointDescriptor* _First, SUSBEndpointDescriptor* _Last)
 	{
-		arq(_First, _Last, (MemoryHolder*)((byte*)a + 8));
+		DestroyEndpointRange(_First, _Last, (MemoryHolder*)((byte*)a + 8));
 	}
 
 	/// <summary>
@@ -510,7 +510,7 @@ internal partial class Module1
 
 	internal unsafe static SUSBEndpointDescriptor* AllocateElements(MemoryHolder* a, uint _Count)
 	{
-		return ars(_Count, 0);
+		return AllocateEndpointArray(_Count, 0);
 	}
 
 	internal unsafe static void DeallocateAux(AuxAllocator* a, _Aux_cont* _Ptr, uint _Unnamed_parameter2)
@@ -624,7 +624,7 @@ internal partial class Module1
 
 	internal unsafe static void DestroyNodePointer(NodePointerAllocator* a, NodeTree._Node** _Ptr)
 	{
-		aru(_Ptr);
+		DestroyPointer(_Ptr);
 	}
 
 	internal unsafe static uint DeviceInfosMaxSize(ContainerIteratorBase* a)
@@ -634,7 +634,7 @@ internal partial class Module1
 
 	internal unsafe static void DestroyDeviceInfos(ContainerIteratorBase* a, DeviceInfo* _First, DeviceInfo* _Last)
 	{
-		arv(_First, _Last, (EntryAllocator*)((byte*)a + 8));
+		DestroyDeviceInfoRange(_First, _Last, (EntryAllocator*)((byte*)a + 8));
 	}
 
 	internal unsafe static void DeallocateDeviceInfos(EntryAllocator* a, DeviceInfo* _Ptr, uint _Unnamed_parameter2)
@@ -644,7 +644,7 @@ internal partial class Module1
 
 	internal unsafe static DeviceInfo* AllocateDeviceInfos(EntryAllocator* a, uint _Count)
 	{
-		return arx(_Count, 0);
+		return AllocateDeviceInfoArray(_Count, 0);
 	}
 
 	/// <summary>
@@ -781,7 +781,7 @@ internal partial class Module1
 
 	internal unsafe static _Aux_cont* AllocateAux(AuxAllocator* a, uint _Count)
 	{
-		return asb(_Count, 0);
+		return AllocateAuxArray(_Count, 0);
 	}
 
 	/// <summary>
@@ -833,12 +833,12 @@ internal partial class Module1
 
 	internal unsafe static NodeTree._Node* AllocateNodes(NodeAllocator* a, uint _Count)
 	{
-		return ase(_Count, 0);
+		return AllocateNodeArray(_Count, 0);
 	}
 
 	internal unsafe static void ConstructNodePointer(NodePointerAllocator* a, NodeTree._Node** _Ptr, NodeTree._Node** _Val)
 	{
-		asf(_Ptr, _Val);
+		ConstructPointer(_Ptr, _Val);
 	}
 
 	internal unsafe static void DeallocateChain(ChainHolder* a, byte* _Ptr, uint _Unnamed_parameter2)
@@ -848,7 +848,7 @@ internal partial class Module1
 
 	internal unsafe static byte* AllocateChain(ChainHolder* a, uint _Count)
 	{
-		return asg(_Count, 0);
+		return AllocateByteArray(_Count, 0);
 	}
 
 	/// <summary>
@@ -867,7 +867,7 @@ internal partial class Module1
 
 	internal unsafe static void DestroyRawRange(RawBuffer* a, byte* _First, byte* _Last)
 	{
-		ash(_First, _Last, (ChainHolder*)((byte*)a + 8));
+		DestroyByteRange(_First, _Last, (ChainHolder*)((byte*)a + 8));
 	}
 
 	/// <summary>
@@ -971,7 +971,7 @@ internal partial class Module1
 
 	internal unsafe static void DestroyNode(NodeAllocator* a, NodeTree._Node* _Ptr)
 	{
-		asi(_Ptr);
+		DestroyNodeValue(_Ptr);
 	}
 
 	internal unsafe static uint ChainHolderMaxSize(ChainHolder* a)
@@ -1032,19 +1032,19 @@ internal partial class Module1
 	}
 
 	/// <summary>
-	/// Copies the leading byte, then uses aqt to assign the RecordList at offset 4.
+	/// Copies the leading byte, then uses AssignRecordList to assign the RecordList at offset 4.
 	/// </summary>
 	[SpecialName]
 	internal unsafe static NodeValueRef* AssignNodeValue(NodeValueRef* a, NodeValueRef* p)
 	{
 		*(byte*)a = *(byte*)p;
-		aqt((RecordList*)((byte*)a + 4), (RecordList*)((byte*)p + 4));
+		AssignRecordList((RecordList*)((byte*)a + 4), (RecordList*)((byte*)p + 4));
 		return a;
 	}
 
 	internal unsafe static void DisposeNodeValue(NodeValueRef* a)
 	{
-		aqu((RecordList*)((byte*)a + 4));
+		DestroyRecordList((RecordList*)((byte*)a + 4));
 	}
 
 	internal unsafe static ConstIteratorBaseA* ResetConstIteratorBaseA(ConstIteratorBaseA* a)
@@ -1093,21 +1093,21 @@ internal partial class Module1
 
 	internal unsafe static void DisposeRecordListBase(RecordListBase* a)
 	{
-		arc((RecordListBaseA*)a);
+		DisposeRecordListBaseA((RecordListBaseA*)a);
 	}
 
 	/// <summary>
-	/// Begin and End bind a record iterator at the first or last pointer through ark.
+	/// Begin and End bind a record iterator at the first or last pointer through InitRecordCursor.
 	/// </summary>
 	internal unsafe static RecordCursor* RecordsBegin(RecordList* a, RecordCursor* p)
 	{
-		ark(p, (SUSBInterfaceDescriptor*)*(int*)((byte*)a + 12), (_Container_base_aux*)a);
+		InitRecordCursor(p, (SUSBInterfaceDescriptor*)*(int*)((byte*)a + 12), (_Container_base_aux*)a);
 		return p;
 	}
 
 	internal unsafe static RecordCursor* RecordsEnd(RecordList* a, RecordCursor* p)
 	{
-		ark(p, (SUSBInterfaceDescriptor*)*(int*)((byte*)a + 16), (_Container_base_aux*)a);
+		InitRecordCursor(p, (SUSBInterfaceDescriptor*)*(int*)((byte*)a + 16), (_Container_base_aux*)a);
 		return p;
 	}
 
@@ -1135,14 +1135,14 @@ internal partial class Module1
 		{
 			return false;
 		}
-		// A capacity above RecordsMaxSize calls arg and leaves the pointers zero.
+		// A capacity above RecordsMaxSize calls ThrowRecordsLengthError and leaves the pointers zero.
 		if (RecordsMaxSize(a) < _Capacity)
 		{
-			arg();
+			ThrowRecordsLengthError();
 		}
 		else
 		{
-			*(int*)((byte*)a + 12) = (int)arj((RangeHolder*)((byte*)a + 8), _Capacity);
+			*(int*)((byte*)a + 12) = (int)AllocateInterfaceArray((RangeHolder*)((byte*)a + 8), _Capacity);
 			*(int*)((byte*)a + 16) = *(int*)((byte*)a + 12);
 			*(int*)((byte*)a + 20) = *(int*)((byte*)a + 12) + (int)_Capacity * 28;
 		}
@@ -1173,12 +1173,12 @@ internal partial class Module1
 
 	internal unsafe static uint RecordsMaxSize(RecordList* a)
 	{
-		return arn((RangeHolder*)((byte*)a + 8));
+		return RangeHolderMaxSize((RangeHolder*)((byte*)a + 8));
 	}
 
 	internal unsafe static void DestroyRecords(RecordList* a, SUSBInterfaceDescriptor* _First, SUSBInterfaceDescriptor* _Last)
 	{
-		asl(_First, _Last, (RangeHolder*)((byte*)a + 8));
+		DestroyInterfaceRange(_First, _Last, (RangeHolder*)((byte*)a + 8));
 	}
 
 	internal unsafe static void DeallocateRecords(RangeHolder* a, SUSBInterfaceDescriptor* _Ptr, uint _Unnamed_parameter2)

@@ -5,12 +5,12 @@ namespace QuavilorFramework
 {
     internal struct ObjectRef { }
     internal struct SSPCountedBase { }
-    internal struct kk { }
+    internal struct SharedRef { }
 }
 
 namespace QuavilorFramework.Common
 {
-    internal struct kl { }
+    internal struct ByteBuffer { }
     internal struct ISDeviceInfo { }
     internal struct ISDevicePort { }
     internal struct ISIdDeviceInfo { }

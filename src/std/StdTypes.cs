@@ -109,30 +109,30 @@ namespace std
     internal struct NativeStringBuffer { }
     internal struct NativeValueHolder { }
     internal struct NativeVectorBase { }
-    internal struct du { }
-    internal struct ej { }
-    internal struct ez { }
-    internal struct gd { }
-    internal struct gg { }
-    internal struct kd { }
-    internal struct kh { }
-    internal struct km { }
-    internal struct ko { }
-    internal struct ku { }
-    internal struct kz { }
-    internal struct lm { }
-    internal struct lu { }
-    internal struct lw { }
-    internal struct ma { }
-    internal struct mb { }
-    internal struct ml { }
-    internal struct mm { }
-    internal struct mn { }
-    internal struct mp { }
-    internal struct mt { }
-    internal struct mu { }
-    internal struct mv { }
-    internal struct mw { }
+    internal struct ByteConstIterator { }
+    internal struct ByteVector { }
+    internal struct ByteIterator { }
+    internal struct RebindAllocator { }
+    internal struct ByteIteratorBase { }
+    internal struct RefVectorIterator { }
+    internal struct StringKeyCompare { }
+    internal struct StringMap { }
+    internal struct StringPair { }
+    internal struct RefVector { }
+    internal struct VectorHolder { }
+    internal struct ListHolder { }
+    internal struct StringMapBase { }
+    internal struct StringTreeBase { }
+    internal struct StringTreeValues { }
+    internal struct VectorHolderBase { }
+    internal struct ListHolderBase { }
+    internal struct StringTreeTraits { }
+    internal struct TreeIteratorBase { }
+    internal struct TreeIteratorCore { }
+    internal struct StringNodeAllocator { }
+    internal struct StringNodePointerAllocator { }
+    internal struct RefIteratorBase { }
+    internal struct RefIteratorCore { }
     internal struct AuxAllocator { }
     internal struct ConstIteratorBase { }
     internal struct ConstIteratorBaseA { }
@@ -182,8 +182,8 @@ namespace std
     internal struct StringPointerHolder { }
     internal struct StringResult { }
     internal struct CharIteratorBase { }
-    internal struct ke { internal struct iterator { } internal struct const_iterator { } }
-    internal struct ly { internal struct _Node { } }
+    internal struct StringTree { internal struct iterator { } internal struct const_iterator { } }
+    internal struct StringTreeNodes { internal struct _Node { } }
     internal struct ValueHolderBase { internal struct iterator { } internal struct const_iterator { } }
     internal struct NodeTree { internal struct _Node { } }
     internal struct locale { internal struct facet { } }
