@@ -43,8 +43,7 @@ internal partial class Module1
 	/// </summary>
 	internal unsafe static uint RawBufferSize(RawBuffer* a)
 	{
-		uint result = (uint)(*(int*)((byte*)a + 16) - *(int*)((byte*)a + 12));
-		return result;
+		return (uint)(*(int*)((byte*)a + 16) - *(int*)((byte*)a + 12));
 	}
 
 	/// <summary>
@@ -166,8 +165,7 @@ internal partial class Module1
 	/// </summary>
 	internal unsafe static uint ElementsSize(ElementBase* a)
 	{
-		uint result = (uint)(*(int*)((byte*)a + 16) - *(int*)((byte*)a + 12));
-		return result;
+		return (uint)(*(int*)((byte*)a + 16) - *(int*)((byte*)a + 12));
 	}
 
 	/// <summary>
@@ -406,8 +404,7 @@ internal partial class Module1
 	/// </summary>
 	internal unsafe static uint RawBufferCapacity(RawBuffer* a)
 	{
-		uint result = (uint)((*(int*)((byte*)a + 12) != 0) ? (*(int*)((byte*)a + 20) - *(int*)((byte*)a + 12)) : 0);
-		return result;
+		return (uint)((*(int*)((byte*)a + 12) != 0) ? (*(int*)((byte*)a + 20) - *(int*)((byte*)a + 12)) : 0);
 	}
 
 	/// <summary>
@@ -564,8 +561,7 @@ internal partial class Module1
 	/// </summary>
 	internal unsafe static uint TreeSize(ValueHolderBase* a)
 	{
-		uint result = (uint)*(int*)((byte*)a + 28);
-		return result;
+		return (uint)*(int*)((byte*)a + 28);
 	}
 
 	/// <summary>
@@ -1117,8 +1113,7 @@ internal partial class Module1
 	/// </summary>
 	internal unsafe static uint RecordsSize(RecordList* a)
 	{
-		uint result = (uint)((*(int*)((byte*)a + 16) - *(int*)((byte*)a + 12)) / 28);
-		return result;
+		return (uint)((*(int*)((byte*)a + 16) - *(int*)((byte*)a + 12)) / 28);
 	}
 
 	/// <summary>

@@ -10,8 +10,7 @@ internal unsafe partial class Module1
         {
             delete((void*)a);
         }
-        void* s = (void*)a;
-        return s;
+        return a;
     }
 
     internal static PortNameHelper* InitPortNameHelper(PortNameHelper* a)
@@ -32,50 +31,42 @@ internal unsafe partial class Module1
             a = (char*)((nint)a + 2);
             _N--;
         }
-        char* p = _S;
-        return p;
+        return _S;
     }
 
     internal static char* FillWideChars(char* a, [MarshalAs(UnmanagedType.U2)] char ch, uint count)
     {
-        char* p = wmemset(a, ch, count);
-        return p;
+        return wmemset(a, ch, count);
     }
 
     internal static QuavilorFramework.SNMPSDK2.SSNMPVarBindList* GetVarBindList(QuavilorFramework.SNMPSDK2.SnmpPdu* a)
     {
-        QuavilorFramework.SNMPSDK2.SSNMPVarBindList* p = (QuavilorFramework.SNMPSDK2.SSNMPVarBindList*)((nint)a + 8);
-        return p;
+        return (QuavilorFramework.SNMPSDK2.SSNMPVarBindList*)((nint)a + 8);
     }
 
     internal static QuavilorFramework.ObjectRef* GetOidDescText(QuavilorFramework.SNMPSDK.SSNMPOidDesc* a)
     {
-        QuavilorFramework.ObjectRef* p = (QuavilorFramework.ObjectRef*)a;
-        return p;
+        return (QuavilorFramework.ObjectRef*)a;
     }
 
     internal static QuavilorFramework.SNMPSDK.SSNMPOidDesc.OidValueType GetOidDescValueType(QuavilorFramework.SNMPSDK.SSNMPOidDesc* a)
     {
-        QuavilorFramework.SNMPSDK.SSNMPOidDesc.OidValueType p = (QuavilorFramework.SNMPSDK.SSNMPOidDesc.OidValueType)(*(int*)((nint)a + 8));
-        return p;
+        return (QuavilorFramework.SNMPSDK.SSNMPOidDesc.OidValueType)(*(int*)((nint)a + 8));
     }
 
     internal static QuavilorFramework.ObjectRef* GetOidValueText(QuavilorFramework.SNMPSDK.SSNMPOidValue* a)
     {
-        QuavilorFramework.ObjectRef* p = (QuavilorFramework.ObjectRef*)((nint)a + 12);
-        return p;
+        return (QuavilorFramework.ObjectRef*)((nint)a + 12);
     }
 
     internal static QuavilorFramework.Common.ByteBuffer* GetOidValueBytes(QuavilorFramework.SNMPSDK.SSNMPOidValue* a)
     {
-        QuavilorFramework.Common.ByteBuffer* p = (QuavilorFramework.Common.ByteBuffer*)((nint)a + 20);
-        return p;
+        return (QuavilorFramework.Common.ByteBuffer*)((nint)a + 20);
     }
 
     internal static int GetOidValueInt(QuavilorFramework.SNMPSDK.SSNMPOidValue* a)
     {
-        int p = *(int*)((nint)a + 44);
-        return p;
+        return *(int*)((nint)a + 44);
     }
 
     internal static void DestroyOidDesc(QuavilorFramework.SNMPSDK.SSNMPOidDesc* a)
@@ -97,20 +88,17 @@ internal unsafe partial class Module1
 
     internal static QuavilorFramework.ObjectRef* GetHostFirstString(QuavilorFramework.SNMPSDK.SSNMPHost* a)
     {
-        QuavilorFramework.ObjectRef* p = (QuavilorFramework.ObjectRef*)((nint)a + 4);
-        return p;
+        return (QuavilorFramework.ObjectRef*)((nint)a + 4);
     }
 
     internal static QuavilorFramework.ObjectRef* GetHostSecondString(QuavilorFramework.SNMPSDK.SSNMPHost* a)
     {
-        QuavilorFramework.ObjectRef* p = (QuavilorFramework.ObjectRef*)((nint)a + 12);
-        return p;
+        return (QuavilorFramework.ObjectRef*)((nint)a + 12);
     }
 
     internal static QuavilorFramework.ObjectRef* GetHostThirdString(QuavilorFramework.SNMPSDK.SSNMPHost* a)
     {
-        QuavilorFramework.ObjectRef* p = (QuavilorFramework.ObjectRef*)((nint)a + 20);
-        return p;
+        return (QuavilorFramework.ObjectRef*)((nint)a + 20);
     }
 
     internal static void DestroyMap(std.StringMap* a)
@@ -137,8 +125,7 @@ internal unsafe partial class Module1
 
     internal static string BytesToUnicodeString(byte[] bytes)
     {
-        string a = System.Text.Encoding.Unicode.GetString(bytes);
-        return a;
+        return System.Text.Encoding.Unicode.GetString(bytes);
     }
 
     internal static void* DeleteSnmpWrapper(SNMPWrapper* a, uint p)
@@ -148,8 +135,7 @@ internal unsafe partial class Module1
         {
             delete((void*)a);
         }
-        void* s = (void*)a;
-        return s;
+        return a;
     }
 
     internal static QuavilorFramework.ObjectRef* InitString(QuavilorFramework.ObjectRef* a)
@@ -163,14 +149,12 @@ internal unsafe partial class Module1
     internal static char* GetStringBuffer(QuavilorFramework.ObjectRef* a, uint newSize, [MarshalAs(UnmanagedType.U2)] char ch)
     {
         GrowString(a, newSize, ch);
-        char* p = *(char**)a;
-        return p;
+        return *(char**)a;
     }
 
     internal static uint GetStringLength(QuavilorFramework.ObjectRef* a)
     {
-        uint p = GetWideStringLength(*(char**)a);
-        return p;
+        return GetWideStringLength(*(char**)a);
     }
 
     [System.Runtime.CompilerServices.SpecialName]
@@ -206,15 +190,13 @@ internal unsafe partial class Module1
 
     internal static uint GetByteBufferSize(QuavilorFramework.Common.ByteBuffer* a)
     {
-        uint p = ByteVectorSize((std.ByteVector*)a);
-        return p;
+        return ByteVectorSize((std.ByteVector*)a);
     }
 
     internal static std.StringTree.iterator* TreeEnd(std.StringTree* a, std.StringTree.iterator* p)
     {
         InitTreeIterator(p, *(std.StringTreeNodes._Node**)((nint)a + 24), a);
-        std.StringTree.iterator* s = p;
-        return s;
+        return p;
     }
 
     internal static void ClearTree(std.StringTree* a)
@@ -229,24 +211,13 @@ internal unsafe partial class Module1
     internal static std.StringTree.const_iterator* IteratorIncrement(std.StringTree.const_iterator* a)
     {
         TreeIteratorIncrement(a);
-        std.StringTree.const_iterator* p = a;
-        return p;
+        return a;
     }
 
     [return: MarshalAs(UnmanagedType.U1)]
     internal static bool IteratorNotEquals(std.StringTree.const_iterator* a, std.StringTree.const_iterator* _Right)
     {
-        int s;
-        if (!TreeIteratorEquals(a, _Right))
-        {
-            s = 1;
-        }
-        else
-        {
-            s = 0;
-        }
-        bool p = s != 0;
-        return p;
+        return !TreeIteratorEquals(a, _Right);
     }
 
     internal static std.ByteIterator* InitVectorIterator(std.ByteIterator* a)
@@ -324,31 +295,19 @@ internal unsafe partial class Module1
     internal static std.ByteConstIterator* VectorBegin(std.ByteVector* a, std.ByteConstIterator* p)
     {
         InitByteIterator(p, *(byte**)((nint)a + 12), (std._Container_base_aux*)a);
-        std.ByteConstIterator* s = p;
-        return s;
+        return p;
     }
 
     internal static std.ByteConstIterator* VectorEnd(std.ByteVector* a, std.ByteConstIterator* p)
     {
         InitByteIterator(p, *(byte**)((nint)a + 16), (std._Container_base_aux*)a);
-        std.ByteConstIterator* s = p;
-        return s;
+        return p;
     }
 
     [return: MarshalAs(UnmanagedType.U1)]
     internal static bool IsVectorEmpty(std.ByteVector* a)
     {
-        int s;
-        if (ByteVectorSize(a) == 0u)
-        {
-            s = 1;
-        }
-        else
-        {
-            s = 0;
-        }
-        bool p = s != 0;
-        return p;
+        return ByteVectorSize(a) == 0u;
     }
 
     internal static byte* VectorAt(std.ByteVector* a, uint _Pos)
@@ -357,8 +316,7 @@ internal unsafe partial class Module1
         {
             _invalid_parameter_noinfo();
         }
-        byte* p = *(byte**)((nint)a + 12) + _Pos;
-        return p;
+        return *(byte**)((nint)a + 12) + _Pos;
     }
 
     [return: MarshalAs(UnmanagedType.U1)]
@@ -427,21 +385,18 @@ internal unsafe partial class Module1
     internal static std.RefVectorIterator* RefVectorBegin(std.RefVector* a, std.RefVectorIterator* p)
     {
         InitRefVectorIterator(p, *(QuavilorFramework.SharedRef**)((nint)a + 12), (std._Container_base_aux*)a);
-        std.RefVectorIterator* s = p;
-        return s;
+        return p;
     }
 
     internal static std.RefVectorIterator* RefVectorEnd(std.RefVector* a, std.RefVectorIterator* p)
     {
         InitRefVectorIterator(p, *(QuavilorFramework.SharedRef**)((nint)a + 16), (std._Container_base_aux*)a);
-        std.RefVectorIterator* s = p;
-        return s;
+        return p;
     }
 
     internal static uint RefVectorSize(std.RefVector* a)
     {
-        uint p = (uint)((*(int*)((nint)a + 16) - *(int*)((nint)a + 12)) >> 3);
-        return p;
+        return (uint)((*(int*)((nint)a + 16) - *(int*)((nint)a + 12)) >> 3);
     }
 
     [return: MarshalAs(UnmanagedType.U1)]
@@ -492,40 +447,34 @@ internal unsafe partial class Module1
 
     internal static sbyte* IsNil(std.StringTreeNodes._Node* _Pnode)
     {
-        sbyte* a = (sbyte*)((nint)_Pnode + 69);
-        return a;
+        return (sbyte*)((nint)_Pnode + 69);
     }
 
     internal static std.StringTreeNodes._Node** LeftOf(std.StringTreeNodes._Node* _Pnode)
     {
-        std.StringTreeNodes._Node** a = (std.StringTreeNodes._Node**)_Pnode;
-        return a;
+        return (std.StringTreeNodes._Node**)_Pnode;
     }
 
     internal static std.StringTreeNodes._Node** RightOf(std.StringTreeNodes._Node* _Pnode)
     {
-        std.StringTreeNodes._Node** a = (std.StringTreeNodes._Node**)((nint)_Pnode + 8);
-        return a;
+        return (std.StringTreeNodes._Node**)((nint)_Pnode + 8);
     }
 
     internal static std.StringTree.iterator* TreeBegin(std.StringTree* a, std.StringTree.iterator* p)
     {
         InitTreeIterator(p, *TreeLeftmost(a), a);
-        std.StringTree.iterator* s = p;
-        return s;
+        return p;
     }
 
     internal static std.NativeVectorBase* GetTreeAllocator(std.StringTree* a, std.NativeVectorBase* p)
     {
         CopyVectorBase(p, (std.NativeVectorBase*)((nint)a + 20));
-        std.NativeVectorBase* s = p;
-        return s;
+        return p;
     }
 
     internal static std.StringKeyCompare* GetKeyCompare(std.StringTree* a, std.StringKeyCompare* p)
     {
-        std.StringKeyCompare* s = p;
-        return s;
+        return p;
     }
 
     internal static void CopyTree(std.StringTree* a, std.StringTree* _Right)
@@ -569,20 +518,17 @@ internal unsafe partial class Module1
 
     internal static std.StringTreeNodes._Node** TreeLeftmost(std.StringTree* a)
     {
-        std.StringTreeNodes._Node** p = LeftOf(*(std.StringTreeNodes._Node**)((nint)a + 24));
-        return p;
+        return LeftOf(*(std.StringTreeNodes._Node**)((nint)a + 24));
     }
 
     internal static std.StringTreeNodes._Node** TreeRightmost(std.StringTree* a)
     {
-        std.StringTreeNodes._Node** p = RightOf(*(std.StringTreeNodes._Node**)((nint)a + 24));
-        return p;
+        return RightOf(*(std.StringTreeNodes._Node**)((nint)a + 24));
     }
 
     internal static std.StringTreeNodes._Node** TreeRoot(std.StringTree* a)
     {
-        std.StringTreeNodes._Node** p = ParentOf(*(std.StringTreeNodes._Node**)((nint)a + 24));
-        return p;
+        return ParentOf(*(std.StringTreeNodes._Node**)((nint)a + 24));
     }
 
     [System.Runtime.CompilerServices.SpecialName]
@@ -616,17 +562,7 @@ internal unsafe partial class Module1
         {
             _invalid_parameter_noinfo();
         }
-        int s;
-        if (*(int*)((nint)a + 4) == *(int*)((nint)_Right + 4))
-        {
-            s = 1;
-        }
-        else
-        {
-            s = 0;
-        }
-        bool p = s != 0;
-        return p;
+        return *(int*)((nint)a + 4) == *(int*)((nint)_Right + 4);
     }
 
     internal static void TreeIteratorIncrement(std.StringTree.const_iterator* a)
@@ -661,8 +597,7 @@ internal unsafe partial class Module1
 
     internal static std.StringTreeNodes._Node* GetIteratorNode(std.StringTree.const_iterator* a)
     {
-        std.StringTreeNodes._Node* p = *(std.StringTreeNodes._Node**)((nint)a + 4);
-        return p;
+        return *(std.StringTreeNodes._Node**)((nint)a + 4);
     }
 
     internal static std.ByteConstIterator* InitByteIteratorBase(std.ByteConstIterator* a)
@@ -692,8 +627,7 @@ internal unsafe partial class Module1
 
     internal static uint RefVectorMaxSize(std.RefVector* a)
     {
-        uint p = RefAllocatorMaxSize((std.NativeStringBuffer*)((nint)a + 8));
-        return p;
+        return RefAllocatorMaxSize((std.NativeStringBuffer*)((nint)a + 8));
     }
 
     internal static void RefVectorDestroyRange(std.RefVector* a, QuavilorFramework.SharedRef* _First, QuavilorFramework.SharedRef* _Last)
@@ -708,32 +642,27 @@ internal unsafe partial class Module1
 
     internal static QuavilorFramework.SharedRef* AllocateRefs(std.NativeStringBuffer* a, uint _Count)
     {
-        QuavilorFramework.SharedRef* p = AllocateSharedRefArray(_Count, null);
-        return p;
+        return AllocateSharedRefArray(_Count, null);
     }
 
     internal static sbyte* ColorOf(std.StringTreeNodes._Node* _Pnode)
     {
-        sbyte* a = (sbyte*)((nint)_Pnode + 68);
-        return a;
+        return (sbyte*)((nint)_Pnode + 68);
     }
 
     internal static std.StringTreeNodes._Node** ParentOf(std.StringTreeNodes._Node* _Pnode)
     {
-        std.StringTreeNodes._Node** a = (std.StringTreeNodes._Node**)((nint)_Pnode + 4);
-        return a;
+        return (std.StringTreeNodes._Node**)((nint)_Pnode + 4);
     }
 
     internal static std.StringPair* ValueOf(std.StringTreeNodes._Node* _Pnode)
     {
-        std.StringPair* a = (std.StringPair*)((nint)_Pnode + 12);
-        return a;
+        return (std.StringPair*)((nint)_Pnode + 12);
     }
 
     internal static uint TreeSize(std.StringTree* a)
     {
-        uint p = (uint)(*(int*)((nint)a + 28));
-        return p;
+        return (uint)(*(int*)((nint)a + 28));
     }
 
     internal static void RotateLeft(std.StringTree* a, std.StringTreeNodes._Node* _Wherenode)
@@ -767,8 +696,7 @@ internal unsafe partial class Module1
         {
             _Pnode = *RightOf(_Pnode);
         }
-        std.StringTreeNodes._Node* a = _Pnode;
-        return a;
+        return _Pnode;
     }
 
     internal static std.StringTreeNodes._Node* TreeMin(std.StringTreeNodes._Node* _Pnode)
@@ -777,8 +705,7 @@ internal unsafe partial class Module1
         {
             _Pnode = *LeftOf(_Pnode);
         }
-        std.StringTreeNodes._Node* a = _Pnode;
-        return a;
+        return _Pnode;
     }
 
     internal static void RotateRight(std.StringTree* a, std.StringTreeNodes._Node* _Wherenode)
@@ -857,14 +784,12 @@ internal unsafe partial class Module1
         {
             t = 1u;
         }
-        uint s = t;
-        return s;
+        return t;
     }
 
     internal static std.StringTreeNodes._Node* AllocateNodes(std.StringNodeAllocator* a, uint _Count)
     {
-        std.StringTreeNodes._Node* p = AllocateStringNodeArray(_Count, null);
-        return p;
+        return AllocateStringNodeArray(_Count, null);
     }
 
     internal static void ConstructNodePointer(std.StringNodePointerAllocator* a, std.StringTreeNodes._Node** _Ptr, std.StringTreeNodes._Node** _Val)
@@ -874,14 +799,12 @@ internal unsafe partial class Module1
 
     internal static byte* CopyBytesUnchecked(std.ByteVector* a, std.ByteConstIterator _First, std.ByteConstIterator _Last, byte* _Ptr)
     {
-        byte* p = UninitCopyBytes(_First, _Last, _Ptr, (std.ChainHolder*)((nint)a + 8));
-        return p;
+        return UninitCopyBytes(_First, _Last, _Ptr, (std.ChainHolder*)((nint)a + 8));
     }
 
     internal static QuavilorFramework.SharedRef* CopyRefsUnchecked(std.RefVector* a, std.RefVectorIterator _First, std.RefVectorIterator _Last, QuavilorFramework.SharedRef* _Ptr)
     {
-        QuavilorFramework.SharedRef* p = UninitCopySharedRefs(_First, _Last, _Ptr, (std.NativeStringBuffer*)((nint)a + 8));
-        return p;
+        return UninitCopySharedRefs(_First, _Last, _Ptr, (std.NativeStringBuffer*)((nint)a + 8));
     }
 
     internal static std.RebindAllocator* ConvertAllocator(std.RebindAllocator* a, std.ChainHolder* p)
@@ -936,8 +859,7 @@ internal unsafe partial class Module1
         {
             delete((void*)a);
         }
-        void* s = (void*)a;
-        return s;
+        return a;
     }
 
     internal static void DestroyNodeFields(std.StringTreeNodes._Node* a)
@@ -947,8 +869,7 @@ internal unsafe partial class Module1
 
     internal static string ElementRecordToString(std.ElementRecord* @string)
     {
-        string a = ToManagedString(@string);
-        return a;
+        return ToManagedString(@string);
     }
 
     internal static byte* CopyBytesRange(byte* _First, byte* _Last, byte* _Dest, std.random_access_iterator_tag __unnamed003, std._Scalar_ptr_iterator_tag __unnamed004, std._Range_checked_iterator_tag __unnamed005)
@@ -1040,8 +961,7 @@ internal unsafe partial class Module1
         {
             delete((void*)a);
         }
-        void* s = (void*)a;
-        return s;
+        return a;
     }
 
     internal static void ConstructRef(std.NativeStringBuffer* a, QuavilorFramework.SharedRef* _Ptr, QuavilorFramework.SharedRef* _Val)
@@ -1051,32 +971,27 @@ internal unsafe partial class Module1
 
     internal static byte* CheckedBytePointer(std.ByteConstIterator* _It, std._Different_checked_iterator_base_type_tag __unnamed001)
     {
-        byte* a = GetByteIteratorPointer(_It);
-        return a;
+        return GetByteIteratorPointer(_It);
     }
 
     internal static QuavilorFramework.SharedRef* CheckedRefPointer(std.RefVectorIterator* _It, std._Different_checked_iterator_base_type_tag __unnamed001)
     {
-        QuavilorFramework.SharedRef* a = GetRefIteratorPointer(_It);
-        return a;
+        return GetRefIteratorPointer(_It);
     }
 
     internal static byte* GetByteIteratorPointer(std.ByteConstIterator* a)
     {
-        byte* p = *(byte**)((nint)a + 4);
-        return p;
+        return *(byte**)((nint)a + 4);
     }
 
     internal static QuavilorFramework.SharedRef* GetRefIteratorPointer(std.RefVectorIterator* a)
     {
-        QuavilorFramework.SharedRef* p = *(QuavilorFramework.SharedRef**)((nint)a + 4);
-        return p;
+        return *(QuavilorFramework.SharedRef**)((nint)a + 4);
     }
 
     internal static int GetStatus(SNMPWrapper* a)
     {
-        int p = *(int*)((nint)a + 64);
-        return p;
+        return *(int*)((nint)a + 64);
     }
 
     internal static void* DeleteUsbControlIO(USBControlIO* a, uint p)
@@ -1086,7 +1001,6 @@ internal unsafe partial class Module1
         {
             delete((void*)a);
         }
-        void* s = (void*)a;
-        return s;
+        return a;
     }
 }

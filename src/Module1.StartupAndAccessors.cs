@@ -21,39 +21,39 @@ internal partial class Module1
 	[return: MarshalAs(UnmanagedType.U1)]
 	internal static bool HasDllMainReason()
 	{
-		return (byte)((__native_dllmain_reason == uint.MaxValue) ? 0 : 1) != 0;
+		return __native_dllmain_reason != uint.MaxValue;
 	}
 
 	[return: MarshalAs(UnmanagedType.U1)]
 	internal static bool IsDllMainProcessAttach()
 	{
-		return (byte)((__native_dllmain_reason == 1) ? 1 : 0) != 0;
+		return __native_dllmain_reason == 1;
 	}
 
 	[return: MarshalAs(UnmanagedType.U1)]
 	internal static bool IsDllMainProcessDetach()
 	{
-		return (byte)((__native_dllmain_reason == 0) ? 1 : 0) != 0;
+		return __native_dllmain_reason == 0;
 	}
 
 	[return: MarshalAs(UnmanagedType.U1)]
 	internal static bool HasVcclritReason()
 	{
-		return (byte)((__native_vcclrit_reason == uint.MaxValue) ? 0 : 1) != 0;
+		return __native_vcclrit_reason != uint.MaxValue;
 	}
 
 	[return: MarshalAs(UnmanagedType.U1)]
 	internal static bool NeedsNativeCleanup()
 	{
-		if ((byte)((__native_dllmain_reason == uint.MaxValue) ? 0 : 1) == 0)
+		if (__native_dllmain_reason == uint.MaxValue)
 		{
 			return true;
 		}
-		if ((byte)((__native_vcclrit_reason == uint.MaxValue) ? 0 : 1) != 0)
+		if (__native_vcclrit_reason != uint.MaxValue)
 		{
 			return true;
 		}
-		return (byte)(((__native_dllmain_reason != 1) && (__native_dllmain_reason != 0)) ? 1 : 0) != 0;
+		return __native_dllmain_reason != 1 && __native_dllmain_reason != 0;
 	}
 
 	internal unsafe static int KeepAliveCallback(void* cookie)
@@ -65,7 +65,7 @@ internal partial class Module1
 	[return: MarshalAs(UnmanagedType.U1)]
 	internal static bool ShouldExitNativeModule()
 	{
-		return (byte)((((byte)(IsNativeExitPending() ? 1 : 0) != 0 && !IsExitCallbackActive) || ((byte)(IsNativeStartupPending() ? 1 : 0) != 0 && !IsProcessExitActive && (int)__native_startup_state == 0)) ? 1 : 0) != 0;
+		return (IsNativeExitPending() && !IsExitCallbackActive) || (IsNativeStartupPending() && !IsProcessExitActive && __native_startup_state == __enative_startup_state.uninitialized);
 	}
 
 	[return: MarshalAs(UnmanagedType.U1)]
@@ -147,9 +147,9 @@ internal partial class Module1
 	{
 		if (RetryCount != 0 && Interlocked.Exchange(ref PendingCount, 1) == 0)
 		{
-			bool num = Interlocked.Decrement(ref ModuleRefCount) == 0;
+			bool isLastReference = Interlocked.Decrement(ref ModuleRefCount) == 0;
 			_app_exit_callback();
-			if ((byte)(num ? 1 : 0) != 0)
+			if (isLastReference)
 			{
 				ReleaseNativeModule();
 			}
@@ -162,9 +162,9 @@ internal partial class Module1
 	{
 		try
 		{
-			bool num = Interlocked.Decrement(ref ModuleRefCount) == 0;
+			bool isLastReference = Interlocked.Decrement(ref ModuleRefCount) == 0;
 			RunAppExitCallback();
-			if (num)
+			if (isLastReference)
 			{
 				ReleaseNativeModule();
 			}
@@ -269,14 +269,12 @@ internal partial class Module1
 
 	internal unsafe static sbyte* GetLogicErrorWhat(std.logic_error* A_0)
 	{
-		sbyte* result = GetAdapterData((std.ErrorMessageBase*)((int)A_0 + 12));
-		return result;
+		return GetAdapterData((std.ErrorMessageBase*)((int)A_0 + 12));
 	}
 
 	internal unsafe static sbyte* GetRuntimeErrorWhat(std.runtime_error* A_0)
 	{
-		sbyte* result = GetAdapterData((std.ErrorMessageBase*)((int)A_0 + 12));
-		return result;
+		return GetAdapterData((std.ErrorMessageBase*)((int)A_0 + 12));
 	}
 
 	internal unsafe static void _AtModuleExit_m(delegate*<void> pf)
@@ -399,7 +397,7 @@ internal partial class Module1
 	[return: MarshalAs(UnmanagedType.U1)]
 	internal static bool IsLockObjectCreated()
 	{
-		return (byte)((GetLockObject() == null) ? 0 : 1) != 0;
+		return GetLockObject() != null;
 	}
 
 	[DebuggerStepThrough]
@@ -536,8 +534,7 @@ internal partial class Module1
 
 	internal unsafe static std._Container_base_aux* GetContainerPointer(std._Aux_cont* A_0)
 	{
-		std._Container_base_aux* result = (std._Container_base_aux*)(*(int*)A_0);
-		return result;
+		return (std._Container_base_aux*)(*(int*)A_0);
 	}
 
 	internal unsafe static std._Container_base_aux* GetContainerBaseSelf(std._Container_base_aux* A_0)
@@ -563,21 +560,18 @@ internal partial class Module1
 	[return: MarshalAs(UnmanagedType.U1)]
 	internal unsafe static bool IsSameIterator(std._Iterator_base_aux* A_0, std._Iterator_base_aux* _Other)
 	{
-		bool result = *(int*)(void*)A_0 == *(int*)_Other;
-		return result;
+		return *(int*)(void*)A_0 == *(int*)_Other;
 	}
 
 	[return: MarshalAs(UnmanagedType.U1)]
 	internal unsafe static bool IsIteratorValid(std._Iterator_base_aux* A_0)
 	{
-		bool result = *(int*)(void*)A_0 != 0;
-		return result;
+		return *(int*)(void*)A_0 != 0;
 	}
 
 	internal unsafe static void* AllocatePlacement(uint A_0, void* A_1)
 	{
-		void* result = A_1;
-		return result;
+		return A_1;
 	}
 
 	internal unsafe static void delete(void* A_0, void* A_1)
@@ -586,56 +580,47 @@ internal partial class Module1
 
 	internal unsafe static uint GetDeviceInfoValue4(ISDeviceInfo* A_0)
 	{
-		uint result = (uint)(*(int*)((int)A_0 + 4));
-		return result;
+		return (uint)(*(int*)((int)A_0 + 4));
 	}
 
 	internal unsafe static uint GetDeviceInfoValue8(ISDeviceInfo* A_0)
 	{
-		uint result = (uint)(*(int*)((int)A_0 + 8));
-		return result;
+		return (uint)(*(int*)((int)A_0 + 8));
 	}
 
 	internal unsafe static uint GetDeviceInfoValue12(ISDeviceInfo* A_0)
 	{
-		uint result = (uint)(*(int*)((int)A_0 + 12));
-		return result;
+		return (uint)(*(int*)((int)A_0 + 12));
 	}
 
 	internal unsafe static uint GetDeviceInfoValue16(ISDeviceInfo* A_0)
 	{
-		uint result = (uint)(*(int*)((int)A_0 + 16));
-		return result;
+		return (uint)(*(int*)((int)A_0 + 16));
 	}
 
 	internal unsafe static uint GetDeviceInfoValue20(ISDeviceInfo* A_0)
 	{
-		uint result = (uint)(*(int*)((int)A_0 + 20));
-		return result;
+		return (uint)(*(int*)((int)A_0 + 20));
 	}
 
 	internal unsafe static uint GetDeviceInfoValue24(ISDeviceInfo* A_0)
 	{
-		uint result = (uint)(*(int*)((int)A_0 + 24));
-		return result;
+		return (uint)(*(int*)((int)A_0 + 24));
 	}
 
 	internal unsafe static uint GetDeviceInfoValue28(ISDeviceInfo* A_0)
 	{
-		uint result = (uint)(*(int*)((int)A_0 + 28));
-		return result;
+		return (uint)(*(int*)((int)A_0 + 28));
 	}
 
 	internal unsafe static uint GetDeviceInfoValue32(ISDeviceInfo* A_0)
 	{
-		uint result = (uint)(*(int*)((int)A_0 + 32));
-		return result;
+		return (uint)(*(int*)((int)A_0 + 32));
 	}
 
 	internal unsafe static ISDeviceInfo* GetDefaultDeviceInfo(ISDeviceInfo* A_0)
 	{
-		ISDeviceInfo* result = null;
-		return result;
+		return null;
 	}
 
 	internal unsafe static uint GetStringLength(char* A_0)
@@ -645,20 +630,17 @@ internal partial class Module1
 		{
 			ptr++;
 		}
-		uint result = (uint)(((int)ptr - (int)A_0) >> 1);
-		return result;
+		return (uint)(((int)ptr - (int)A_0) >> 1);
 	}
 
 	internal unsafe static char* CopyWideChars(char* A_0, char* A_1, uint A_2)
 	{
-		char* result = wmemcpy(A_0, A_1, A_2);
-		return result;
+		return wmemcpy(A_0, A_1, A_2);
 	}
 
 	internal unsafe static uint GetWideStringLength(char* A_0)
 	{
-		uint result = GetStringLength(A_0);
-		return result;
+		return GetStringLength(A_0);
 	}
 
 	internal unsafe static void CopyWideString(char* A_0, char* A_1, uint A_2)
@@ -668,8 +650,7 @@ internal partial class Module1
 
 	internal unsafe static char* AllocWideBuffer(uint A_0)
 	{
-		char* result = (char*)AllocateBuffer(A_0 * 2);
-		return result;
+		return (char*)AllocateBuffer(A_0 * 2);
 	}
 
 	internal unsafe static void FreeWideBuffer(char* A_0)
@@ -679,98 +660,82 @@ internal partial class Module1
 
 	internal unsafe static ObjectRef* GetSNetDeviceString36(SNetDeviceInfo* A_0)
 	{
-		ObjectRef* result = (ObjectRef*)((int)A_0 + 36);
-		return result;
+		return (ObjectRef*)((int)A_0 + 36);
 	}
 
 	internal unsafe static ObjectRef* GetSNetDeviceString44(SNetDeviceInfo* A_0)
 	{
-		ObjectRef* result = (ObjectRef*)((int)A_0 + 44);
-		return result;
+		return (ObjectRef*)((int)A_0 + 44);
 	}
 
 	internal unsafe static ObjectRef* GetSNetDeviceString52(SNetDeviceInfo* A_0)
 	{
-		ObjectRef* result = (ObjectRef*)((int)A_0 + 52);
-		return result;
+		return (ObjectRef*)((int)A_0 + 52);
 	}
 
 	internal unsafe static ObjectRef* GetSNetDeviceString60(SNetDeviceInfo* A_0)
 	{
-		ObjectRef* result = (ObjectRef*)((int)A_0 + 60);
-		return result;
+		return (ObjectRef*)((int)A_0 + 60);
 	}
 
 	internal unsafe static ushort GetSNetDeviceUShort68(SNetDeviceInfo* A_0)
 	{
-		ushort result = *(ushort*)((int)A_0 + 68);
-		return result;
+		return *(ushort*)((int)A_0 + 68);
 	}
 
 	internal unsafe static ObjectRef* GetSNetDeviceString72(SNetDeviceInfo* A_0)
 	{
-		ObjectRef* result = (ObjectRef*)((int)A_0 + 72);
-		return result;
+		return (ObjectRef*)((int)A_0 + 72);
 	}
 
 	internal unsafe static ObjectRef* GetSNetDeviceString80(SNetDeviceInfo* A_0)
 	{
-		ObjectRef* result = (ObjectRef*)((int)A_0 + 80);
-		return result;
+		return (ObjectRef*)((int)A_0 + 80);
 	}
 
 	internal unsafe static ObjectRef* GetSNetDeviceString88(SNetDeviceInfo* A_0)
 	{
-		ObjectRef* result = (ObjectRef*)((int)A_0 + 88);
-		return result;
+		return (ObjectRef*)((int)A_0 + 88);
 	}
 
 	internal unsafe static ObjectRef* GetSNetDeviceString96(SNetDeviceInfo* A_0)
 	{
-		ObjectRef* result = (ObjectRef*)((int)A_0 + 96);
-		return result;
+		return (ObjectRef*)((int)A_0 + 96);
 	}
 
 	internal unsafe static ObjectRef* GetSNetDeviceString104(SNetDeviceInfo* A_0)
 	{
-		ObjectRef* result = (ObjectRef*)((int)A_0 + 104);
-		return result;
+		return (ObjectRef*)((int)A_0 + 104);
 	}
 
 	internal unsafe static ObjectRef* GetSNetDeviceString112(SNetDeviceInfo* A_0)
 	{
-		ObjectRef* result = (ObjectRef*)((int)A_0 + 112);
-		return result;
+		return (ObjectRef*)((int)A_0 + 112);
 	}
 
 	internal unsafe static ObjectRef* GetSNetDeviceString120(SNetDeviceInfo* A_0)
 	{
-		ObjectRef* result = (ObjectRef*)((int)A_0 + 120);
-		return result;
+		return (ObjectRef*)((int)A_0 + 120);
 	}
 
 	internal unsafe static int GetSNetDeviceInt128(SNetDeviceInfo* A_0)
 	{
-		int result = *(int*)((int)A_0 + 128);
-		return result;
+		return *(int*)((int)A_0 + 128);
 	}
 
 	internal unsafe static ObjectRef* GetSNetDeviceString132(SNetDeviceInfo* A_0)
 	{
-		ObjectRef* result = (ObjectRef*)((int)A_0 + 132);
-		return result;
+		return (ObjectRef*)((int)A_0 + 132);
 	}
 
 	internal unsafe static ObjectRef* GetSNetDeviceString140(SNetDeviceInfo* A_0)
 	{
-		ObjectRef* result = (ObjectRef*)((int)A_0 + 140);
-		return result;
+		return (ObjectRef*)((int)A_0 + 140);
 	}
 
 	internal unsafe static ISDevicePort* GetDefaultDevicePort(SNetDeviceInfo* A_0)
 	{
-		ISDevicePort* result = null;
-		return result;
+		return null;
 	}
 
 	internal unsafe static void SetDevicePort(SNetDeviceInfo* A_0, ISDevicePort* port)
@@ -779,8 +744,7 @@ internal partial class Module1
 
 	internal unsafe static ObjectRef* GetModelNameString(ISIdDeviceInfo* A_0)
 	{
-		ObjectRef* result = (ObjectRef*)((int)A_0 + 40);
-		return result;
+		return (ObjectRef*)((int)A_0 + 40);
 	}
 
 	internal unsafe static void SetModelName(ISIdDeviceInfo* A_0, ObjectRef* model_name)
@@ -795,8 +759,7 @@ internal partial class Module1
 
 	internal unsafe static ushort GetVendorId(ISIdDeviceInfo* A_0)
 	{
-		ushort result = *(ushort*)((int)A_0 + 36);
-		return result;
+		return *(ushort*)((int)A_0 + 36);
 	}
 
 	internal unsafe static void SetVendorId(ISIdDeviceInfo* A_0, ushort vendor_id)
@@ -806,8 +769,7 @@ internal partial class Module1
 
 	internal unsafe static ushort GetProductId(ISIdDeviceInfo* A_0)
 	{
-		ushort result = *(ushort*)((int)A_0 + 38);
-		return result;
+		return *(ushort*)((int)A_0 + 38);
 	}
 
 	internal unsafe static void SetProductId(ISIdDeviceInfo* A_0, ushort product_id)
@@ -817,50 +779,42 @@ internal partial class Module1
 
 	internal unsafe static QuavilorFramework.USBSDK.SUSBDeviceInfo* GetUsbSdkDeviceInfo(SUSBDeviceInfo* A_0)
 	{
-		QuavilorFramework.USBSDK.SUSBDeviceInfo* result = (QuavilorFramework.USBSDK.SUSBDeviceInfo*)((int)A_0 + 88);
-		return result;
+		return (QuavilorFramework.USBSDK.SUSBDeviceInfo*)((int)A_0 + 88);
 	}
 
 	internal unsafe static ObjectRef* GetUsbString56(SUSBDeviceInfo* A_0)
 	{
-		ObjectRef* result = (ObjectRef*)((int)A_0 + 56);
-		return result;
+		return (ObjectRef*)((int)A_0 + 56);
 	}
 
 	internal unsafe static ObjectRef* GetUsbString64(SUSBDeviceInfo* A_0)
 	{
-		ObjectRef* result = (ObjectRef*)((int)A_0 + 64);
-		return result;
+		return (ObjectRef*)((int)A_0 + 64);
 	}
 
 	internal unsafe static ObjectRef* GetUsbString48(SUSBDeviceInfo* A_0)
 	{
-		ObjectRef* result = (ObjectRef*)((int)A_0 + 48);
-		return result;
+		return (ObjectRef*)((int)A_0 + 48);
 	}
 
 	internal unsafe static SUSBDeviceInfo.PortType GetPortType(SUSBDeviceInfo* A_0)
 	{
-		SUSBDeviceInfo.PortType result = (SUSBDeviceInfo.PortType)(*(int*)((int)A_0 + 72));
-		return result;
+		return (SUSBDeviceInfo.PortType)(*(int*)((int)A_0 + 72));
 	}
 
 	internal unsafe static SUSBDeviceInfo.IOType GetIoType(SUSBDeviceInfo* A_0)
 	{
-		SUSBDeviceInfo.IOType result = (SUSBDeviceInfo.IOType)(*(int*)((int)A_0 + 76));
-		return result;
+		return (SUSBDeviceInfo.IOType)(*(int*)((int)A_0 + 76));
 	}
 
 	internal unsafe static ObjectRef* GetUsbString80(SUSBDeviceInfo* A_0)
 	{
-		ObjectRef* result = (ObjectRef*)((int)A_0 + 80);
-		return result;
+		return (ObjectRef*)((int)A_0 + 80);
 	}
 
 	internal unsafe static ObjectRef* GetUsbString104(SUSBDeviceInfo* A_0)
 	{
-		ObjectRef* result = (ObjectRef*)((int)A_0 + 104);
-		return result;
+		return (ObjectRef*)((int)A_0 + 104);
 	}
 
 	internal unsafe static void SetUsbModelName(SUSBDeviceInfo* A_0, ObjectRef* model_name)
@@ -919,8 +873,7 @@ internal partial class Module1
 		AppendString((std.ElementRecord*)((int)A_0 + 112), (std.ElementRecord*)((int)rhs + 112));
 		*(ushort*)((int)A_0 + 140) = *(ushort*)((int)rhs + 140);
 		*(ushort*)((int)A_0 + 142) = *(ushort*)((int)rhs + 142);
-		DeviceInfo* result = A_0;
-		return result;
+		return A_0;
 	}
 
 	[SpecialName]
@@ -940,21 +893,18 @@ internal partial class Module1
 	internal unsafe static ObjectRef* SetString(ObjectRef* A_0, ObjectRef* str)
 	{
 		TrySetStringFrom(A_0, str, 0u);
-		ObjectRef* result = A_0;
-		return result;
+		return A_0;
 	}
 
 	internal unsafe static ObjectRef* SetStringChars(ObjectRef* A_0, char* str)
 	{
 		TrySetStringChars(A_0, str);
-		ObjectRef* result = A_0;
-		return result;
+		return A_0;
 	}
 
 	internal unsafe static char* GetStringCharAt(ObjectRef* A_0, uint A_1)
 	{
-		char* result = (char*)(*(int*)A_0 + (int)(A_1 * 2));
-		return result;
+		return (char*)(*(int*)A_0 + (int)(A_1 * 2));
 	}
 
 	[return: MarshalAs(UnmanagedType.U1)]
@@ -1020,15 +970,13 @@ internal partial class Module1
 	internal unsafe static std.IteratorNode* InitIteratorFromBegin(std.ContainerIteratorBase* A_0, std.IteratorNode* A_1)
 	{
 		InitIteratorNode(A_1, (DeviceInfo*)(*(int*)((int)A_0 + 12)), (std._Container_base_aux*)A_0);
-		std.IteratorNode* result = A_1;
-		return result;
+		return A_1;
 	}
 
 	internal unsafe static std.IteratorNode* InitIteratorFromEnd(std.ContainerIteratorBase* A_0, std.IteratorNode* A_1)
 	{
 		InitIteratorNode(A_1, (DeviceInfo*)(*(int*)((int)A_0 + 16)), (std._Container_base_aux*)A_0);
-		std.IteratorNode* result = A_1;
-		return result;
+		return A_1;
 	}
 
 	internal unsafe static std.IteratorNode* InitIteratorNode(std.IteratorNode* A_0)
@@ -1039,20 +987,17 @@ internal partial class Module1
 
 	internal unsafe static DeviceInfo* GetIteratorValue(std.IteratorNode* A_0)
 	{
-		DeviceInfo* result = DerefDeviceInfoIterator((std.IteratorNodeBase*)A_0);
-		return result;
+		return DerefDeviceInfoIterator((std.IteratorNodeBase*)A_0);
 	}
 
 	internal unsafe static DeviceInfo* GetIteratorValueCopy(std.IteratorNode* A_0)
 	{
-		DeviceInfo* result = GetIteratorValue(A_0);
-		return result;
+		return GetIteratorValue(A_0);
 	}
 
 	[return: MarshalAs(UnmanagedType.U1)]
 	internal unsafe static bool IsIteratorNotEqual(std.IteratorNodeBase* A_0, std.IteratorNodeBase* _Right)
 	{
-		bool result = !DeviceInfoIteratorEquals(A_0, _Right);
-		return result;
+		return !DeviceInfoIteratorEquals(A_0, _Right);
 	}
 }

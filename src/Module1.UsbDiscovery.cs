@@ -16,29 +16,17 @@ internal partial class Module1
     [return: MarshalAs(UnmanagedType.U1)]
     internal static unsafe bool HasValue(_Iterator_base_secure* iterator)
     {
-        int hasValue;
-        if (*(int*)iterator != 0)
-        {
-            hasValue = 1;
-        }
-        else
-        {
-            hasValue = 0;
-        }
-        bool result = hasValue != 0;
-        return result;
+        return *(int*)iterator != 0;
     }
 
     internal static unsafe ushort ReadVendorId(QuavilorFramework.USBSDK.SUSBDeviceDescriptor* descriptor)
     {
-        ushort result = *(ushort*)descriptor;
-        return result;
+        return *(ushort*)descriptor;
     }
 
     internal static unsafe ushort ReadProductId(QuavilorFramework.USBSDK.SUSBDeviceDescriptor* descriptor)
     {
-        ushort result = *(ushort*)((nint)descriptor + 2L);
-        return result;
+        return *(ushort*)((nint)descriptor + 2L);
     }
 
     internal static unsafe QuavilorFramework.DiscoverySDK.SWhatDiscover* SetDiscoverAll(QuavilorFramework.DiscoverySDK.SWhatDiscover* whatDiscover)
@@ -72,23 +60,19 @@ internal partial class Module1
     internal static unsafe DeviceConstIterator* ConstructFirstRange(DiscoveryResult* devices, DeviceConstIterator* iterator)
     {
         Module1.InitDeviceRange(iterator, (QuavilorFramework.Common.USB.SUSBDeviceInfo*)*(int*)((nint)devices + 12L), (_Container_base_aux*)devices);
-        DeviceConstIterator* result = iterator;
-        return result;
+        return iterator;
     }
 
     internal static unsafe DeviceConstIterator* ConstructLastRange(DiscoveryResult* devices, DeviceConstIterator* iterator)
     {
         Module1.InitDeviceRange(iterator, (QuavilorFramework.Common.USB.SUSBDeviceInfo*)*(int*)((nint)devices + 16L), (_Container_base_aux*)devices);
-        DeviceConstIterator* result = iterator;
-        return result;
+        return iterator;
     }
 
     [return: MarshalAs(UnmanagedType.U1)]
     internal static unsafe bool IsVectorEmpty(DiscoveryResult* devices)
     {
-        int isEmpty = (Module1.GetDeviceCount(devices) == 0u) ? 1 : 0;
-        bool result = isEmpty != 0;
-        return result;
+        return Module1.GetDeviceCount(devices) == 0u;
     }
 
     internal static unsafe QuavilorFramework.Common.USB.SUSBDeviceInfo* GetCurrentDevice(DeviceIterator* iterator)
@@ -101,14 +85,12 @@ internal partial class Module1
         {
             Module1._invalid_parameter_noinfo();
         }
-        QuavilorFramework.Common.USB.SUSBDeviceInfo* result = (QuavilorFramework.Common.USB.SUSBDeviceInfo*)*(int*)((nint)iterator + 4L);
-        return result;
+        return (QuavilorFramework.Common.USB.SUSBDeviceInfo*)*(int*)((nint)iterator + 4L);
     }
 
     internal static unsafe QuavilorFramework.Common.USB.SUSBDeviceInfo* DereferenceDevice(DeviceIterator* iterator)
     {
-        QuavilorFramework.Common.USB.SUSBDeviceInfo* result = Module1.GetCurrentDevice(iterator);
-        return result;
+        return Module1.GetCurrentDevice(iterator);
     }
 
     internal static unsafe DeviceIterator* AdvanceDevice(DeviceIterator* iterator)
@@ -122,16 +104,13 @@ internal partial class Module1
             Module1._invalid_parameter_noinfo();
         }
         *(int*)((nint)iterator + 4L) += 112;
-        DeviceIterator* result = iterator;
-        return result;
+        return iterator;
     }
 
     [return: MarshalAs(UnmanagedType.U1)]
     internal static unsafe bool NotEqualDeviceIter(DeviceIterator* iterator, DeviceIterator* _Right)
     {
-        int notEqual = (!Module1.EqualDeviceIter(iterator, _Right)) ? 1 : 0;
-        bool result = notEqual != 0;
-        return result;
+        return !Module1.EqualDeviceIter(iterator, _Right);
     }
 
     internal static unsafe void DestroyRootNode(RootNode* node)
@@ -148,8 +127,7 @@ internal partial class Module1
 
     internal static unsafe uint GetDeviceCount(DiscoveryResult* devices)
     {
-        uint result = (uint)((*(int*)((nint)devices + 16L) - *(int*)((nint)devices + 12L)) / 112);
-        return result;
+        return (uint)((*(int*)((nint)devices + 16L) - *(int*)((nint)devices + 12L)) / 112);
     }
 
     [return: MarshalAs(UnmanagedType.U1)]
@@ -195,8 +173,7 @@ internal partial class Module1
 
     internal static unsafe NativeListIterator* GetAllocator(NativeListIterator* allocator)
     {
-        NativeListIterator* result = allocator;
-        return result;
+        return allocator;
     }
 
     internal static unsafe NativeListIterator* AssignAllocator(NativeListIterator* allocator, NativeListIterator* other)
@@ -211,9 +188,7 @@ internal partial class Module1
         {
             Module1._invalid_parameter_noinfo();
         }
-        int isEqual = (*(int*)((nint)iterator + 4L) == *(int*)((nint)_Right + 4L)) ? 1 : 0;
-        bool result = isEqual != 0;
-        return result;
+        return *(int*)((nint)iterator + 4L) == *(int*)((nint)_Right + 4L);
     }
 
     internal static unsafe DeviceConstIterator* InitDeviceRange(DeviceConstIterator* iterator, QuavilorFramework.Common.USB.SUSBDeviceInfo* _Ptr, _Container_base_aux* _Pvector)
@@ -239,14 +214,12 @@ internal partial class Module1
     internal static unsafe KeyConstIterator* ConstructKeyBegin(KeyVector* keys, KeyConstIterator* iterator)
     {
         Module1.InitKeyIter(iterator, (ElementRecord*)*(int*)((nint)keys + 16L), (_Container_base_aux*)keys);
-        KeyConstIterator* result = iterator;
-        return result;
+        return iterator;
     }
 
     internal static unsafe uint GetKeyCapacity(KeyVector* keys)
     {
-        uint result = (uint)((*(int*)((nint)keys + 16L) - *(int*)((nint)keys + 12L)) / 28);
-        return result;
+        return (uint)((*(int*)((nint)keys + 16L) - *(int*)((nint)keys + 12L)) / 28);
     }
 
     [return: MarshalAs(UnmanagedType.U1)]
@@ -293,14 +266,12 @@ internal partial class Module1
     internal static unsafe ElementRecord* FillKeys(KeyVector* keys, ElementRecord* _Ptr, uint _Count, ElementRecord* _Val)
     {
         Module1.UninitFillKeys(_Ptr, _Count, _Val, (NativeSetNode*)((nint)keys + 8L));
-        ElementRecord* result = (ElementRecord*)((nint)_Ptr + (int)(_Count * 28u));
-        return result;
+        return (ElementRecord*)((nint)_Ptr + (int)(_Count * 28u));
     }
 
     internal static unsafe NativeSetNode* GetKeyAllocator(NativeSetNode* allocator)
     {
-        NativeSetNode* result = allocator;
-        return result;
+        return allocator;
     }
 
     internal static unsafe NativeSetNode* AssignKeyAllocator(NativeSetNode* allocator, NativeSetNode* other)
@@ -324,28 +295,24 @@ internal partial class Module1
 
     internal static unsafe uint GetEntryCapacity(ContainerIteratorBase* entries)
     {
-        uint result = (uint)((*(int*)((nint)entries + 16L) - *(int*)((nint)entries + 12L)) / 144);
-        return result;
+        return (uint)((*(int*)((nint)entries + 16L) - *(int*)((nint)entries + 12L)) / 144);
     }
 
     internal static unsafe DeviceInfo* FillEntries(ContainerIteratorBase* entries, DeviceInfo* _Ptr, uint _Count, DeviceInfo* _Val)
     {
         Module1.UninitFillEntries(_Ptr, _Count, _Val, (EntryAllocator*)((nint)entries + 8L));
-        DeviceInfo* result = (DeviceInfo*)((nint)_Ptr + (int)(_Count * 144u));
-        return result;
+        return (DeviceInfo*)((nint)_Ptr + (int)(_Count * 144u));
     }
 
     [return: MarshalAs(UnmanagedType.U1)]
     internal static unsafe bool IsSentryOpen(StreamBuffer.sentry* sentry)
     {
-        bool result = *(byte*)((nint)sentry + 4L) != 0;
-        return result;
+        return *(byte*)((nint)sentry + 4L) != 0;
     }
 
     internal static unsafe uint GetDeviceCapacity(DiscoveryResult* devices)
     {
-        uint result = Module1.GetMaxDeviceCount((NativeListIterator*)((nint)devices + 8L));
-        return result;
+        return Module1.GetMaxDeviceCount((NativeListIterator*)((nint)devices + 8L));
     }
 
     internal static unsafe void DestroyDeviceRange(DiscoveryResult* devices, QuavilorFramework.Common.USB.SUSBDeviceInfo* _First, QuavilorFramework.Common.USB.SUSBDeviceInfo* _Last)
@@ -362,8 +329,7 @@ internal partial class Module1
 
     internal static unsafe QuavilorFramework.Common.USB.SUSBDeviceInfo* AllocateDevices(NativeListIterator* allocator, uint _Count)
     {
-        QuavilorFramework.Common.USB.SUSBDeviceInfo* result = Module1.AllocateDeviceArray(_Count, 0);
-        return result;
+        return Module1.AllocateDeviceArray(_Count, 0);
     }
 
     internal static unsafe DeviceIterator* InitDeviceIter(DeviceIterator* iterator, QuavilorFramework.Common.USB.SUSBDeviceInfo* _Ptr, _Container_base_aux* _Pvector)
@@ -381,14 +347,12 @@ internal partial class Module1
     internal static unsafe KeyConstIterator* ConstructKeyIter(KeyVector* keys, KeyConstIterator* iterator)
     {
         Module1.InitKeyIter(iterator, (ElementRecord*)*(int*)((nint)keys + 12L), (_Container_base_aux*)keys);
-        KeyConstIterator* result = iterator;
-        return result;
+        return iterator;
     }
 
     internal static unsafe uint GetKeyAllocCapacity(KeyVector* keys)
     {
-        uint result = Module1.GetMaxKeyCount((NativeSetNode*)((nint)keys + 8L));
-        return result;
+        return Module1.GetMaxKeyCount((NativeSetNode*)((nint)keys + 8L));
     }
 
     internal static unsafe void DestroyKeyRange(KeyVector* keys, ElementRecord* _First, ElementRecord* _Last)
@@ -405,8 +369,7 @@ internal partial class Module1
 
     internal static unsafe ElementRecord* AllocateKeys(NativeSetNode* allocator, uint _Count)
     {
-        ElementRecord* result = Module1.AllocateKeyArray(_Count, 0);
-        return result;
+        return Module1.AllocateKeyArray(_Count, 0);
     }
 
     internal static unsafe KeyConstIterator* InitKeyIter(KeyConstIterator* iterator, ElementRecord* _Ptr, _Container_base_aux* _Pvector)
@@ -421,8 +384,7 @@ internal partial class Module1
         {
             Module1._invalid_parameter_noinfo();
         }
-        int result = (*(int*)((nint)iterator + 4L) - *(int*)((nint)_Right + 4L)) / 28;
-        return result;
+        return (*(int*)((nint)iterator + 4L) - *(int*)((nint)_Right + 4L)) / 28;
     }
 
     internal static unsafe int DiffEntryIter(IteratorNodeBase* iterator, IteratorNodeBase* _Right)
@@ -431,8 +393,7 @@ internal partial class Module1
         {
             Module1._invalid_parameter_noinfo();
         }
-        int result = (*(int*)((nint)iterator + 4L) - *(int*)((nint)_Right + 4L)) / 144;
-        return result;
+        return (*(int*)((nint)iterator + 4L) - *(int*)((nint)_Right + 4L)) / 144;
     }
 
     internal static unsafe PairHolder* ResetPairHolder(PairHolder* holder)
@@ -459,8 +420,7 @@ internal partial class Module1
         {
             count = 1u;
         }
-        uint result = count;
-        return result;
+        return count;
     }
 
     internal static unsafe uint GetMaxKeyCount(NativeSetNode* allocator)
@@ -475,15 +435,13 @@ internal partial class Module1
         {
             count = 1u;
         }
-        uint result = count;
-        return result;
+        return count;
     }
 
     internal static unsafe KeyConstIterator* OffsetKeyIter(KeyConstIterator* iterator, int _Off)
     {
         Module1.AdvanceKeyIter((KeyIterator*)iterator, _Off);
-        KeyConstIterator* result = iterator;
-        return result;
+        return iterator;
     }
 
     internal static unsafe KeyIterator* InitKeyIterPtr(KeyIterator* iterator, ElementRecord* _Ptr, _Container_base_aux* _Pvector)
@@ -501,8 +459,7 @@ internal partial class Module1
     internal static unsafe IteratorNode* OffsetEntryIter(IteratorNode* iterator, int _Off)
     {
         Module1.AdvanceEntryIter((IteratorNodeBase*)iterator, _Off);
-        IteratorNode* result = iterator;
-        return result;
+        return iterator;
     }
 
     internal static unsafe KeyIteratorHolder* ResetKeyIteratorHolder(KeyIteratorHolder* holder)
@@ -528,8 +485,7 @@ internal partial class Module1
             Module1._invalid_parameter_noinfo();
         }
         *(int*)((nint)iterator + 4L) += _Off * 28;
-        KeyIterator* result = iterator;
-        return result;
+        return iterator;
     }
 
     internal static unsafe IteratorNodeBase* AdvanceEntryIter(IteratorNodeBase* iterator, int _Off)
@@ -543,69 +499,58 @@ internal partial class Module1
             Module1._invalid_parameter_noinfo();
         }
         *(int*)((nint)iterator + 4L) += _Off * 144;
-        IteratorNodeBase* result = iterator;
-        return result;
+        return iterator;
     }
 
     internal static unsafe int CopyToBuffer512(NativeBuffers.WideBuffer512* _Dest, char* _Source)
     {
-        int result = Module1.wcscpy_s((char*)_Dest, 512u, _Source);
-        return result;
+        return Module1.wcscpy_s((char*)_Dest, 512u, _Source);
     }
 
     internal static unsafe int CopyToBuffer256(NativeBuffers.WideBuffer256* _Dest, char* _Source)
     {
-        int result = Module1.wcscpy_s((char*)_Dest, 256u, _Source);
-        return result;
+        return Module1.wcscpy_s((char*)_Dest, 256u, _Source);
     }
 
     internal static unsafe GenericAllocator* ConvertDeviceAllocator(GenericAllocator* allocator, NativeListIterator* other)
     {
-        GenericAllocator* result = allocator;
-        return result;
+        return allocator;
     }
 
     internal static unsafe ElementRecord* UninitCopyKeys(KeyVector* keys, ElementRecord* _First, ElementRecord* _Last, ElementRecord* _Ptr)
     {
-        ElementRecord* result = Module1.UninitCopyKeyRange(_First, _Last, _Ptr, (NativeSetNode*)((nint)keys + 8L));
-        return result;
+        return Module1.UninitCopyKeyRange(_First, _Last, _Ptr, (NativeSetNode*)((nint)keys + 8L));
     }
 
     internal static unsafe GenericAllocator* ConvertKeyAllocator(GenericAllocator* allocator, NativeSetNode* other)
     {
-        GenericAllocator* result = allocator;
-        return result;
+        return allocator;
     }
 
     internal static unsafe DeviceInfo* UninitCopyEntries(ContainerIteratorBase* entries, DeviceInfo* _First, DeviceInfo* _Last, DeviceInfo* _Ptr)
     {
-        DeviceInfo* result = Module1.UninitCopyEntryRange(_First, _Last, _Ptr, (EntryAllocator*)((nint)entries + 8L));
-        return result;
+        return Module1.UninitCopyEntryRange(_First, _Last, _Ptr, (EntryAllocator*)((nint)entries + 8L));
     }
 
     internal static unsafe char* GetCharIterBase(StringResult* _It)
     {
         _Different_checked_iterator_base_type_tag tag = default(_Different_checked_iterator_base_type_tag);
-        char* result = Module1.UnwrapCharIter(_It, tag);
-        return result;
+        return Module1.UnwrapCharIter(_It, tag);
     }
 
     internal static unsafe random_access_iterator_tag* MakeCharIterTag(random_access_iterator_tag* tag, StringResult* first, StringResult* second)
     {
-        random_access_iterator_tag* result = tag;
-        return result;
+        return tag;
     }
 
     internal static unsafe _Nonscalar_ptr_iterator_tag ChooseKeyTag(ElementRecord** first, ElementRecord** second)
     {
-        _Nonscalar_ptr_iterator_tag result = default(_Nonscalar_ptr_iterator_tag);
-        return result;
+        return default(_Nonscalar_ptr_iterator_tag);
     }
 
     internal static unsafe _Nonscalar_ptr_iterator_tag ChooseDeviceTag(QuavilorFramework.Common.USB.SUSBDeviceInfo** first, QuavilorFramework.Common.USB.SUSBDeviceInfo** second)
     {
-        _Nonscalar_ptr_iterator_tag result = default(_Nonscalar_ptr_iterator_tag);
-        return result;
+        return default(_Nonscalar_ptr_iterator_tag);
     }
 
     internal static unsafe void DestroyDeviceRangeImpl(QuavilorFramework.Common.USB.SUSBDeviceInfo* _First, QuavilorFramework.Common.USB.SUSBDeviceInfo* _Last, NativeListIterator* _Al, _Nonscalar_ptr_iterator_tag tag)
@@ -629,8 +574,7 @@ internal partial class Module1
     internal static unsafe ElementRecord* UnwrapKeyIter(ElementRecord** _It)
     {
         _Unchanged_checked_iterator_base_type_tag tag = default(_Unchanged_checked_iterator_base_type_tag);
-        ElementRecord* result = Module1.UnwrapKeyIter(_It, tag);
-        return result;
+        return Module1.UnwrapKeyIter(_It, tag);
     }
 
     internal static unsafe void FillKeyRange(ElementRecord* _First, ElementRecord* _Last, ElementRecord* _Val)
@@ -644,21 +588,18 @@ internal partial class Module1
 
     internal static unsafe random_access_iterator_tag* MakeKeyIterTag(random_access_iterator_tag* tag, ElementRecord** first, ElementRecord** second)
     {
-        random_access_iterator_tag* result = tag;
-        return result;
+        return tag;
     }
 
     internal static unsafe _Swap_move_tag SwapKeyTag(ElementRecord** first)
     {
-        _Swap_move_tag result = default(_Swap_move_tag);
-        return result;
+        return default(_Swap_move_tag);
     }
 
     internal static unsafe DeviceInfo* UnwrapEntryIter(DeviceInfo** _It)
     {
         _Unchanged_checked_iterator_base_type_tag tag = default(_Unchanged_checked_iterator_base_type_tag);
-        DeviceInfo* result = Module1.UnwrapEntryIter(_It, tag);
-        return result;
+        return Module1.UnwrapEntryIter(_It, tag);
     }
 
     internal static unsafe void FillEntryRange(DeviceInfo* _First, DeviceInfo* _Last, DeviceInfo* _Val)
@@ -672,14 +613,12 @@ internal partial class Module1
 
     internal static unsafe random_access_iterator_tag* MakeEntryIterTag(random_access_iterator_tag* tag, DeviceInfo** first, DeviceInfo** second)
     {
-        random_access_iterator_tag* result = tag;
-        return result;
+        return tag;
     }
 
     internal static unsafe _Undefined_move_tag SwapEntryTag(DeviceInfo** first)
     {
-        _Undefined_move_tag result = default(_Undefined_move_tag);
-        return result;
+        return default(_Undefined_move_tag);
     }
 
     internal static unsafe void DestroyDevice(NativeListIterator* allocator, QuavilorFramework.Common.USB.SUSBDeviceInfo* _Ptr)
@@ -709,20 +648,17 @@ internal partial class Module1
     internal static unsafe StringResult* OffsetCharIter(StringResult* iterator, int _Off)
     {
         Module1.OffsetCharIterBase((CharIteratorBase*)iterator, _Off);
-        StringResult* result = iterator;
-        return result;
+        return iterator;
     }
 
     internal static unsafe char* UnwrapCharIter(StringResult* _It, _Different_checked_iterator_base_type_tag tag)
     {
-        char* result = Module1.GetCharPointer(_It);
-        return result;
+        return Module1.GetCharPointer(_It);
     }
 
     internal static unsafe ElementRecord* UnwrapKeyIter(ElementRecord** _It, _Unchanged_checked_iterator_base_type_tag tag)
     {
-        ElementRecord* result = (ElementRecord*)*(int*)_It;
-        return result;
+        return (ElementRecord*)*(int*)_It;
     }
 
     internal static unsafe ElementRecord* MoveBackwardKeys(ElementRecord* _First, ElementRecord* _Last, ElementRecord* _Dest, forward_iterator_tag iteratorTag, _Swap_move_tag moveTag, _Range_checked_iterator_tag rangeTag)
@@ -733,20 +669,17 @@ internal partial class Module1
             _Dest = (ElementRecord*)((nint)_Dest - 28L);
             Module1.SwapKeys(_Dest, _Last);
         }
-        ElementRecord* result = _Dest;
-        return result;
+        return _Dest;
     }
 
     internal static unsafe DeviceInfo* MoveBackwardDevices(DeviceInfo* _First, DeviceInfo* _Last, DeviceInfo* _Dest, EntryAllocator* _Al, _Undefined_move_tag moveTag, _Range_checked_iterator_tag rangeTag)
     {
-        DeviceInfo* result = Module1.UninitMoveEntries(_First, _Last, _Dest, _Al);
-        return result;
+        return Module1.UninitMoveEntries(_First, _Last, _Dest, _Al);
     }
 
     internal static unsafe DeviceInfo* UnwrapEntryIter(DeviceInfo** _It, _Unchanged_checked_iterator_base_type_tag tag)
     {
-        DeviceInfo* result = (DeviceInfo*)*(int*)_It;
-        return result;
+        return (DeviceInfo*)*(int*)_It;
     }
 
     internal static unsafe void DestroyKeyElement(ElementRecord* _Ptr)
@@ -762,14 +695,12 @@ internal partial class Module1
         {
             Module1.delete((void*)element);
         }
-        void* result = (void*)element;
-        return result;
+        return element;
     }
 
     internal static unsafe char* GetCharPointer(StringResult* iterator)
     {
-        char* result = (char*)*(int*)((nint)iterator + 4L);
-        return result;
+        return (char*)*(int*)((nint)iterator + 4L);
     }
 
     internal static unsafe void SwapKeys(ElementRecord* _Left, ElementRecord* _Right)
@@ -786,8 +717,7 @@ internal partial class Module1
             _Dest = (DeviceInfo*)((nint)_Dest - 144L);
             Module1.CopyDeviceInfo(_Dest, _Last);
         }
-        DeviceInfo* result = _Dest;
-        return result;
+        return _Dest;
     }
 
     internal static unsafe void SwapKeyValues(ElementRecord* _Left, ElementRecord* _Right)
@@ -810,8 +740,7 @@ internal partial class Module1
 
     internal static unsafe sbyte* GetStringPtr(StringPointerHolder* holder)
     {
-        sbyte* result = (sbyte*)*(int*)holder;
-        return result;
+        return (sbyte*)*(int*)holder;
     }
 
     internal static unsafe sbyte* ReleaseStringPtr(StringPointerHolder* holder)
