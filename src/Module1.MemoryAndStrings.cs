@@ -20,7 +20,7 @@ internal unsafe partial class Module1
     internal static __enative_startup_state __native_startup_state;
     internal static int RetryCount, PendingCount, ModuleRefCount, FiberIndex;
     internal static bool IsInitialized, IsExitCallbackActive, IsProcessExitActive, NeedsRuntimeExit, IsExitRequested;
-    internal static c.Progress.State PrimaryState, SecondaryState, TertiaryState, FinalState;
+    internal static CrtImplementationDetails.Progress.State PrimaryState, SecondaryState, TertiaryState, FinalState;
     internal static std._Fac_node* FacetListHead;
     internal static void* FiberPointer;
     internal static delegate*<void>* AtExitListBegin, AtExitListEnd, __onexitbegin_app_domain, __onexitend_app_domain;
@@ -59,7 +59,7 @@ internal unsafe partial class Module1
         IsInitialized = true;
     }
 
-    internal static void InitializeModuleCore(c.LanguageSupport* A_0)
+    internal static void InitializeModuleCore(CrtImplementationDetails.LanguageSupport* A_0)
     {
         _initatexit_m();
         __native_startup_state = __enative_startup_state.initialized;

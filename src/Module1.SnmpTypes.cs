@@ -183,9 +183,9 @@ internal unsafe partial class Module1
         return a;
     }
 
-    internal static void ResizeByteBuffer(QuavilorFramework.Common.ByteBuffer* a, uint size, byte* defaul_value)
+    internal static void ResizeByteBuffer(QuavilorFramework.Common.ByteBuffer* a, uint size, byte* default_value)
     {
-        ResizeByteVector((std.ByteVector*)a, size, *defaul_value);
+        ResizeByteVector((std.ByteVector*)a, size, *default_value);
     }
 
     internal static uint GetByteBufferSize(QuavilorFramework.Common.ByteBuffer* a)

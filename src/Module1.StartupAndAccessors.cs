@@ -91,32 +91,32 @@ internal partial class Module1
 
 	internal static void ResetRegistrationState()
 	{
-		TertiaryState = c.Progress.State.Unprimed;
+		TertiaryState = CrtImplementationDetails.Progress.State.Unprimed;
 	}
 
 	internal static void ResetUnloadState()
 	{
-		SecondaryState = c.Progress.State.Unprimed;
+		SecondaryState = CrtImplementationDetails.Progress.State.Unprimed;
 	}
 
 	internal static void ResetExitState()
 	{
-		FinalState = c.Progress.State.Unprimed;
+		FinalState = CrtImplementationDetails.Progress.State.Unprimed;
 	}
 
 	internal static void ResetStartupState()
 	{
-		PrimaryState = c.Progress.State.Unprimed;
+		PrimaryState = CrtImplementationDetails.Progress.State.Unprimed;
 	}
 
-	internal unsafe static void ReportDefaultAppDomainFailure(c.LanguageSupport* A_0)
+	internal unsafe static void ReportDefaultAppDomainFailure(CrtImplementationDetails.LanguageSupport* A_0)
 	{
 		SetGCHandleTarget((NativeHandle*)A_0, "The C++ module failed to load while attempting to initialize the default appdomain.\n");
 		InitializeDefaultAppDomain();
 	}
 
 	[DebuggerStepThrough]
-	internal unsafe static void RegisterUnloadEvents(c.LanguageSupport* A_0)
+	internal unsafe static void RegisterUnloadEvents(CrtImplementationDetails.LanguageSupport* A_0)
 	{
 		SetGCHandleTarget((NativeHandle*)A_0, "The C++ module failed to load during registration for the unload events.\n");
 		RegisterHandler(OnAppDomainUnload);
@@ -158,7 +158,7 @@ internal partial class Module1
 
 	[DebuggerStepThrough]
 	[ReliabilityContract(Consistency.WillNotCorruptState, Cer.Success)]
-	internal unsafe static void HandleUnloadFailure(c.LanguageSupport* A_0, Exception innerException)
+	internal unsafe static void HandleUnloadFailure(CrtImplementationDetails.LanguageSupport* A_0, Exception innerException)
 	{
 		try
 		{
@@ -181,7 +181,7 @@ internal partial class Module1
 
 	[ReliabilityContract(Consistency.WillNotCorruptState, Cer.Success)]
 	[DebuggerStepThrough]
-	internal unsafe static void InitializeNativeModule(c.LanguageSupport* A_0)
+	internal unsafe static void InitializeNativeModule(CrtImplementationDetails.LanguageSupport* A_0)
 	{
 		bool flag = false;
 		RuntimeHelpers.PrepareConstrainedRegions();
@@ -217,13 +217,13 @@ internal partial class Module1
 		}
 	}
 
-	internal unsafe static c.LanguageSupport* CreateNativeHandle(c.LanguageSupport* A_0)
+	internal unsafe static CrtImplementationDetails.LanguageSupport* CreateNativeHandle(CrtImplementationDetails.LanguageSupport* A_0)
 	{
 		AllocGCHandle((NativeHandle*)A_0);
 		return A_0;
 	}
 
-	internal unsafe static void ReleaseNativeHandle(c.LanguageSupport* A_0)
+	internal unsafe static void ReleaseNativeHandle(CrtImplementationDetails.LanguageSupport* A_0)
 	{
 		FreeGCHandle((NativeHandle*)A_0);
 	}
@@ -512,7 +512,7 @@ internal partial class Module1
 	[DebuggerStepThrough]
 	internal static ModuleHandle GetThisModuleHandle()
 	{
-		return typeof(c.ThisModule).Module.ModuleHandle;
+		return typeof(CrtImplementationDetails.ThisModule).Module.ModuleHandle;
 	}
 
 	[DebuggerStepThrough]

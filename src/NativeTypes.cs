@@ -35,7 +35,7 @@ internal struct NativeBuffers
 }
 
 // The module start-up support that the native half compiled into.
-namespace c
+namespace CrtImplementationDetails
 {
     internal struct LanguageSupport { }
     internal class ThisModule { }
