@@ -18,11 +18,11 @@ internal unsafe partial class Module1
     internal static uint __native_dllmain_reason = uint.MaxValue;
     internal static uint __native_vcclrit_reason = uint.MaxValue;
     internal static __enative_startup_state __native_startup_state;
-    internal static int RetryCount, PendingCount, ModuleRefCount, FiberIndex;
+    internal static int UnloadArmed, UnloadGuard, ModuleRefCount, LockCount;
     internal static bool IsInitialized, IsExitCallbackActive, IsProcessExitActive, NeedsRuntimeExit, IsExitRequested;
-    internal static CrtImplementationDetails.Progress.State PrimaryState, SecondaryState, TertiaryState, FinalState;
+    internal static CrtImplementationDetails.Progress.State StartupState, UnloadState, RegistrationState, ExitState;
     internal static std._Fac_node* FacetListHead;
-    internal static void* FiberPointer;
+    internal static void* StoredObjectHandle;
     internal static delegate*<void>* AtExitListBegin, AtExitListEnd, __onexitbegin_app_domain, __onexitend_app_domain;
     internal static uint AtExitListSize, __exit_list_size_app_domain;
     private static object LockObject;
@@ -34,15 +34,15 @@ internal unsafe partial class Module1
     internal static void ClearLockObject() => LockObject = null;
 
     /// <summary>
-    /// _Fac_tidy_m holds the module lock between SetLogLevel and SetErrorLevel.
+    /// _Fac_tidy_m holds the module lock between EnterModuleLock and ExitModuleLock.
     /// </summary>
-    internal static void SetLogLevel(int level)
+    internal static void EnterModuleLock(int level)
     {
         EnsureLockInitialized();
         EnterLockMonitor();
     }
 
-    internal static void SetErrorLevel(int level)
+    internal static void ExitModuleLock(int level)
     {
         ExitLockMonitor();
         ReleaseLockCount();
@@ -64,7 +64,7 @@ internal unsafe partial class Module1
         _initatexit_m();
         __native_startup_state = __enative_startup_state.initialized;
         RegisterUnloadEvents(A_0);
-        RetryCount = 1;
+        UnloadArmed = 1;
     }
 
     internal static void ReleaseNativeModule()
@@ -241,7 +241,7 @@ internal unsafe partial class Module1
     }
 
     // The what() text of a logic_error or runtime_error: a narrow string, inline below 16 bytes.
-    internal static sbyte* GetAdapterData(ErrorMessageBase* a)
+    internal static sbyte* GetErrorMessage(ErrorMessageBase* a)
     {
         return *(uint*)((nint)a + 24) < 16u ? (sbyte*)((nint)a + 4) : *(sbyte**)((nint)a + 4);
     }

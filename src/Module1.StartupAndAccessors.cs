@@ -76,12 +76,12 @@ internal partial class Module1
 
 	internal static void ClearUnloadArmed()
 	{
-		RetryCount = 0;
+		UnloadArmed = 0;
 	}
 
 	internal static void ClearUnloadGuard()
 	{
-		PendingCount = 0;
+		UnloadGuard = 0;
 	}
 
 	internal static void ClearDomainUnloadFlag()
@@ -91,22 +91,22 @@ internal partial class Module1
 
 	internal static void ResetRegistrationState()
 	{
-		TertiaryState = CrtImplementationDetails.Progress.State.Unprimed;
+		RegistrationState = CrtImplementationDetails.Progress.State.Unprimed;
 	}
 
 	internal static void ResetUnloadState()
 	{
-		SecondaryState = CrtImplementationDetails.Progress.State.Unprimed;
+		UnloadState = CrtImplementationDetails.Progress.State.Unprimed;
 	}
 
 	internal static void ResetExitState()
 	{
-		FinalState = CrtImplementationDetails.Progress.State.Unprimed;
+		ExitState = CrtImplementationDetails.Progress.State.Unprimed;
 	}
 
 	internal static void ResetStartupState()
 	{
-		PrimaryState = CrtImplementationDetails.Progress.State.Unprimed;
+		StartupState = CrtImplementationDetails.Progress.State.Unprimed;
 	}
 
 	internal unsafe static void ReportDefaultAppDomainFailure(CrtImplementationDetails.LanguageSupport* A_0)
@@ -145,7 +145,7 @@ internal partial class Module1
 	[ReliabilityContract(Consistency.WillNotCorruptState, Cer.Success)]
 	internal static void OnAppDomainUnload(object source, EventArgs arguments)
 	{
-		if (RetryCount != 0 && Interlocked.Exchange(ref PendingCount, 1) == 0)
+		if (UnloadArmed != 0 && Interlocked.Exchange(ref UnloadGuard, 1) == 0)
 		{
 			bool isLastReference = Interlocked.Decrement(ref ModuleRefCount) == 0;
 			_app_exit_callback();
@@ -269,12 +269,12 @@ internal partial class Module1
 
 	internal unsafe static sbyte* GetLogicErrorWhat(std.logic_error* A_0)
 	{
-		return GetAdapterData((std.ErrorMessageBase*)((int)A_0 + 12));
+		return GetErrorMessage((std.ErrorMessageBase*)((int)A_0 + 12));
 	}
 
 	internal unsafe static sbyte* GetRuntimeErrorWhat(std.runtime_error* A_0)
 	{
-		return GetAdapterData((std.ErrorMessageBase*)((int)A_0 + 12));
+		return GetErrorMessage((std.ErrorMessageBase*)((int)A_0 + 12));
 	}
 
 	internal unsafe static void _AtModuleExit_m(delegate*<void> pf)
@@ -307,7 +307,7 @@ internal partial class Module1
 			}
 			finally
 			{
-				SetLogLevel(num);
+				EnterModuleLock(num);
 				flag = true;
 			}
 			while (FacetListHead != null)
@@ -321,7 +321,7 @@ internal partial class Module1
 		{
 			if (flag)
 			{
-				SetErrorLevel(num);
+				ExitModuleLock(num);
 			}
 		}
 	}
@@ -378,9 +378,9 @@ internal partial class Module1
 	[DebuggerStepThrough]
 	internal unsafe static ValueType GetStoredObject()
 	{
-		if (FiberPointer != null)
+		if (StoredObjectHandle != null)
 		{
-			IntPtr value = new IntPtr(FiberPointer);
+			IntPtr value = new IntPtr(StoredObjectHandle);
 			return (ValueType)GCHandle.FromIntPtr(value);
 		}
 		return null;
@@ -389,7 +389,7 @@ internal partial class Module1
 	[DebuggerStepThrough]
 	internal unsafe static void SetStoredObject(object value)
 	{
-		FiberPointer = null;
+		StoredObjectHandle = null;
 		SetLockObject(value);
 	}
 
@@ -406,18 +406,18 @@ internal partial class Module1
 		if (!IsLockObjectCreated())
 		{
 			object o = new object();
-			FiberPointer = null;
+			StoredObjectHandle = null;
 			SetLockObject(o);
-			FiberIndex = 0;
+			LockCount = 0;
 		}
-		FiberIndex = FiberIndex + 1;
+		LockCount = LockCount + 1;
 	}
 
 	[DebuggerStepThrough]
 	internal static void ReleaseLock()
 	{
-		FiberIndex = FiberIndex - 1;
-		if (FiberIndex == 0)
+		LockCount = LockCount - 1;
+		if (LockCount == 0)
 		{
 			ClearLockObject();
 		}
@@ -472,8 +472,8 @@ internal partial class Module1
 	[DebuggerStepThrough]
 	internal static void ReleaseLockCount()
 	{
-		FiberIndex = FiberIndex - 1;
-		if (FiberIndex == 0)
+		LockCount = LockCount - 1;
+		if (LockCount == 0)
 		{
 			ClearLockObject();
 		}
