@@ -5,7 +5,7 @@ using DeviceIOWrapper;
 using Microsoft.Win32;
 
 /// <summary>
-/// Calls each job of DeviceIOWrapper once and prints what came back, against the stand-ins in
+/// Calls the public classes of DeviceIOWrapper once each and prints what came back, against the stand-ins in
 /// stubs/: the print spooler answers from spooler.txt and the USB SDK from usb-ports.txt, both
 /// beside this program unless DEVICEIO_SPOOLER_FILE or DEVICEIO_USB_PORTS name other files.
 /// Usage: DeviceIOWrapper.Example.exe [server] [printer] [port] [usb port] [device location]
