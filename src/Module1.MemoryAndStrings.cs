@@ -59,11 +59,11 @@ internal unsafe partial class Module1
         IsInitialized = true;
     }
 
-    internal static void InitializeModuleCore(CrtImplementationDetails.LanguageSupport* A_0)
+    internal static void InitializeModuleCore(CrtImplementationDetails.LanguageSupport* languageSupport)
     {
         _initatexit_m();
         __native_startup_state = __enative_startup_state.initialized;
-        RegisterUnloadEvents(A_0);
+        RegisterUnloadEvents(languageSupport);
         UnloadArmed = 1;
     }
 

@@ -109,16 +109,16 @@ internal partial class Module1
 		StartupState = CrtImplementationDetails.Progress.State.Unprimed;
 	}
 
-	internal unsafe static void ReportDefaultAppDomainFailure(CrtImplementationDetails.LanguageSupport* A_0)
+	internal unsafe static void ReportDefaultAppDomainFailure(CrtImplementationDetails.LanguageSupport* languageSupport)
 	{
-		SetGCHandleTarget((NativeHandle*)A_0, "The C++ module failed to load while attempting to initialize the default appdomain.\n");
+		SetGCHandleTarget((NativeHandle*)languageSupport, "The C++ module failed to load while attempting to initialize the default appdomain.\n");
 		InitializeDefaultAppDomain();
 	}
 
 	[DebuggerStepThrough]
-	internal unsafe static void RegisterUnloadEvents(CrtImplementationDetails.LanguageSupport* A_0)
+	internal unsafe static void RegisterUnloadEvents(CrtImplementationDetails.LanguageSupport* languageSupport)
 	{
-		SetGCHandleTarget((NativeHandle*)A_0, "The C++ module failed to load during registration for the unload events.\n");
+		SetGCHandleTarget((NativeHandle*)languageSupport, "The C++ module failed to load during registration for the unload events.\n");
 		RegisterHandler(OnAppDomainUnload);
 	}
 
@@ -158,7 +158,7 @@ internal partial class Module1
 
 	[DebuggerStepThrough]
 	[ReliabilityContract(Consistency.WillNotCorruptState, Cer.Success)]
-	internal unsafe static void HandleUnloadFailure(CrtImplementationDetails.LanguageSupport* A_0, Exception innerException)
+	internal unsafe static void HandleUnloadFailure(CrtImplementationDetails.LanguageSupport* languageSupport, Exception innerException)
 	{
 		try
 		{
@@ -181,13 +181,13 @@ internal partial class Module1
 
 	[ReliabilityContract(Consistency.WillNotCorruptState, Cer.Success)]
 	[DebuggerStepThrough]
-	internal unsafe static void InitializeNativeModule(CrtImplementationDetails.LanguageSupport* A_0)
+	internal unsafe static void InitializeNativeModule(CrtImplementationDetails.LanguageSupport* languageSupport)
 	{
 		bool flag = false;
 		RuntimeHelpers.PrepareConstrainedRegions();
 		try
 		{
-			SetGCHandleTarget((NativeHandle*)A_0, "The C++ module failed to load.\n");
+			SetGCHandleTarget((NativeHandle*)languageSupport, "The C++ module failed to load.\n");
 			RuntimeHelpers.PrepareConstrainedRegions();
 			try
 			{
@@ -197,84 +197,84 @@ internal partial class Module1
 				Interlocked.Increment(ref ModuleRefCount);
 				flag = true;
 			}
-			InitializeModuleCore(A_0);
+			InitializeModuleCore(languageSupport);
 		}
 		catch (Exception ex)
 		{
 			if (flag)
 			{
-				HandleUnloadFailure(A_0, ex);
+				HandleUnloadFailure(languageSupport, ex);
 			}
-			LogMessageWithException(GetGCHandleTarget((NativeHandle*)A_0), ex);
+			LogMessageWithException(GetGCHandleTarget((NativeHandle*)languageSupport), ex);
 		}
 		catch
 		{
 			if (flag)
 			{
-				HandleUnloadFailure(A_0, null);
+				HandleUnloadFailure(languageSupport, null);
 			}
-			LogMessageWithException(GetGCHandleTarget((NativeHandle*)A_0), null);
+			LogMessageWithException(GetGCHandleTarget((NativeHandle*)languageSupport), null);
 		}
 	}
 
-	internal unsafe static CrtImplementationDetails.LanguageSupport* CreateNativeHandle(CrtImplementationDetails.LanguageSupport* A_0)
+	internal unsafe static CrtImplementationDetails.LanguageSupport* CreateNativeHandle(CrtImplementationDetails.LanguageSupport* languageSupport)
 	{
-		AllocGCHandle((NativeHandle*)A_0);
-		return A_0;
+		AllocGCHandle((NativeHandle*)languageSupport);
+		return languageSupport;
 	}
 
-	internal unsafe static void ReleaseNativeHandle(CrtImplementationDetails.LanguageSupport* A_0)
+	internal unsafe static void ReleaseNativeHandle(CrtImplementationDetails.LanguageSupport* languageSupport)
 	{
-		FreeGCHandle((NativeHandle*)A_0);
+		FreeGCHandle((NativeHandle*)languageSupport);
 	}
 
 	[DebuggerStepThrough]
-	internal unsafe static NativeHandle* AllocGCHandle(NativeHandle* A_0)
+	internal unsafe static NativeHandle* AllocGCHandle(NativeHandle* handle)
 	{
 		IntPtr intPtr = (IntPtr)GCHandle.Alloc(null);
-		*(int*)(void*)A_0 = (int)intPtr.ToPointer();
-		return A_0;
+		*(int*)(void*)handle = (int)intPtr.ToPointer();
+		return handle;
 	}
 
 	[DebuggerStepThrough]
-	internal unsafe static void FreeGCHandle(NativeHandle* A_0)
+	internal unsafe static void FreeGCHandle(NativeHandle* handle)
 	{
-		IntPtr ptr = new IntPtr(*(int*)(void*)A_0);
+		IntPtr ptr = new IntPtr(*(int*)(void*)handle);
 		GCHandle gCHandle = (GCHandle)ptr;
 		gCHandle.Free();
-		*(int*)(void*)A_0 = 0;
+		*(int*)(void*)handle = 0;
 	}
 
 	[DebuggerStepThrough]
-	internal unsafe static NativeHandle* SetGCHandleTarget(NativeHandle* A_0, string value)
+	internal unsafe static NativeHandle* SetGCHandleTarget(NativeHandle* handle, string value)
 	{
-		IntPtr ptr = new IntPtr(*(int*)(void*)A_0);
+		IntPtr ptr = new IntPtr(*(int*)(void*)handle);
 		GCHandle gCHandle = (GCHandle)ptr;
 		gCHandle.Target = value;
-		return A_0;
+		return handle;
 	}
 
-	internal unsafe static string GetGCHandleTarget(NativeHandle* A_0)
+	internal unsafe static string GetGCHandleTarget(NativeHandle* handle)
 	{
-		IntPtr ptr = new IntPtr(*(int*)(void*)A_0);
+		IntPtr ptr = new IntPtr(*(int*)(void*)handle);
 		GCHandle gCHandle = (GCHandle)ptr;
 		return (string)gCHandle.Target;
 	}
 
 	[SpecialName]
-	internal unsafe static std._Container_base_aux* AssignContainerBase(std._Container_base_aux* A_0, std._Container_base_aux* A_1)
+	internal unsafe static std._Container_base_aux* AssignContainerBase(std._Container_base_aux* target, std._Container_base_aux* source)
 	{
-		return A_0;
+		return target;
 	}
 
-	internal unsafe static sbyte* GetLogicErrorWhat(std.logic_error* A_0)
+	internal unsafe static sbyte* GetLogicErrorWhat(std.logic_error* error)
 	{
-		return GetErrorMessage((std.ErrorMessageBase*)((int)A_0 + 12));
+		return GetErrorMessage((std.ErrorMessageBase*)((int)error + 12));
 	}
 
-	internal unsafe static sbyte* GetRuntimeErrorWhat(std.runtime_error* A_0)
+	internal unsafe static sbyte* GetRuntimeErrorWhat(std.runtime_error* error)
 	{
-		return GetErrorMessage((std.ErrorMessageBase*)((int)A_0 + 12));
+		return GetErrorMessage((std.ErrorMessageBase*)((int)error + 12));
 	}
 
 	internal unsafe static void _AtModuleExit_m(delegate*<void> pf)
@@ -285,11 +285,11 @@ internal partial class Module1
 		}
 	}
 
-	internal unsafe static std._Fac_node* InitFacetNode(std._Fac_node* A_0, std._Fac_node* _Nextarg, std.locale.facet* _Facptrarg)
+	internal unsafe static std._Fac_node* InitFacetNode(std._Fac_node* node, std._Fac_node* _Nextarg, std.locale.facet* _Facptrarg)
 	{
-		*(int*)A_0 = (int)_Nextarg;
-		*(int*)((int)A_0 + 4) = (int)_Facptrarg;
-		return A_0;
+		*(int*)node = (int)_Nextarg;
+		*(int*)((int)node + 4) = (int)_Facptrarg;
+		return node;
 	}
 
 	internal unsafe static void _Fac_tidy_m()
@@ -326,17 +326,17 @@ internal partial class Module1
 		}
 	}
 
-	internal unsafe static void* DestroyFacetNode(std._Fac_node* A_0, uint A_1)
+	internal unsafe static void* DestroyFacetNode(std._Fac_node* node, uint flags)
 	{
-		DestroyFacetNodeContents(A_0);
-		if ((A_1 & 1) != 0)
+		DestroyFacetNodeContents(node);
+		if ((flags & 1) != 0)
 		{
-			delete(A_0);
+			delete(node);
 		}
-		return A_0;
+		return node;
 	}
 
-	internal unsafe static void AddFacetNode(std.locale.facet* A_0)
+	internal unsafe static void AddFacetNode(std.locale.facet* facet)
 	{
 		if (FacetListHead == null)
 		{
@@ -350,7 +350,7 @@ internal partial class Module1
 			if (ptr != null)
 			{
 				*(int*)ptr = (int)FacetListHead;
-				*(int*)((int)ptr + 4) = (int)A_0;
+				*(int*)((int)ptr + 4) = (int)facet;
 				ptr2 = ptr;
 			}
 			else
@@ -370,9 +370,9 @@ internal partial class Module1
 	}
 
 	[SpecialName]
-	internal unsafe static std.CopyHolder* AssignIteratorValue(std.CopyHolder* A_0, std.CopyHolder* A_1)
+	internal unsafe static std.CopyHolder* AssignIteratorValue(std.CopyHolder* target, std.CopyHolder* source)
 	{
-		return A_0;
+		return target;
 	}
 
 	[DebuggerStepThrough]
@@ -526,389 +526,389 @@ internal partial class Module1
 		return (delegate*<void*>)intPtr.ToPointer();
 	}
 
-	internal unsafe static std._Aux_cont* SetContainerPointer(std._Aux_cont* A_0, std._Container_base_aux* _Pcont)
+	internal unsafe static std._Aux_cont* SetContainerPointer(std._Aux_cont* aux, std._Container_base_aux* _Pcont)
 	{
-		*(int*)A_0 = (int)_Pcont;
-		return A_0;
+		*(int*)aux = (int)_Pcont;
+		return aux;
 	}
 
-	internal unsafe static std._Container_base_aux* GetContainerPointer(std._Aux_cont* A_0)
+	internal unsafe static std._Container_base_aux* GetContainerPointer(std._Aux_cont* aux)
 	{
-		return (std._Container_base_aux*)(*(int*)A_0);
+		return (std._Container_base_aux*)(*(int*)aux);
 	}
 
-	internal unsafe static std._Container_base_aux* GetContainerBaseSelf(std._Container_base_aux* A_0)
+	internal unsafe static std._Container_base_aux* GetContainerBaseSelf(std._Container_base_aux* container)
 	{
-		return A_0;
+		return container;
 	}
 
-	internal unsafe static void DestroyContainerBase(std._Container_base_aux* A_0)
+	internal unsafe static void DestroyContainerBase(std._Container_base_aux* container)
 	{
 	}
 
-	internal unsafe static std._Iterator_base_aux* ResetIteratorBase(std._Iterator_base_aux* A_0)
+	internal unsafe static std._Iterator_base_aux* ResetIteratorBase(std._Iterator_base_aux* iterator)
 	{
-		*(int*)A_0 = 0;
-		return A_0;
+		*(int*)iterator = 0;
+		return iterator;
 	}
 
-	internal unsafe static void BindIteratorToContainer(std._Iterator_base_aux* A_0, std._Container_base_aux* _Pcont)
+	internal unsafe static void BindIteratorToContainer(std._Iterator_base_aux* iterator, std._Container_base_aux* _Pcont)
 	{
-		*(int*)A_0 = *(int*)_Pcont;
-	}
-
-	[return: MarshalAs(UnmanagedType.U1)]
-	internal unsafe static bool IsSameIterator(std._Iterator_base_aux* A_0, std._Iterator_base_aux* _Other)
-	{
-		return *(int*)(void*)A_0 == *(int*)_Other;
+		*(int*)iterator = *(int*)_Pcont;
 	}
 
 	[return: MarshalAs(UnmanagedType.U1)]
-	internal unsafe static bool IsIteratorValid(std._Iterator_base_aux* A_0)
+	internal unsafe static bool IsSameIterator(std._Iterator_base_aux* iterator, std._Iterator_base_aux* _Other)
 	{
-		return *(int*)(void*)A_0 != 0;
+		return *(int*)(void*)iterator == *(int*)_Other;
 	}
 
-	internal unsafe static void* AllocatePlacement(uint A_0, void* A_1)
+	[return: MarshalAs(UnmanagedType.U1)]
+	internal unsafe static bool IsIteratorValid(std._Iterator_base_aux* iterator)
 	{
-		return A_1;
+		return *(int*)(void*)iterator != 0;
 	}
 
-	internal unsafe static void delete(void* A_0, void* A_1)
+	internal unsafe static void* AllocatePlacement(uint size, void* place)
+	{
+		return place;
+	}
+
+	internal unsafe static void delete(void* ptr, void* place)
 	{
 	}
 
-	internal unsafe static uint GetDeviceInfoValue4(ISDeviceInfo* A_0)
+	internal unsafe static uint GetDeviceInfoValue4(ISDeviceInfo* info)
 	{
-		return (uint)(*(int*)((int)A_0 + 4));
+		return (uint)(*(int*)((int)info + 4));
 	}
 
-	internal unsafe static uint GetDeviceInfoValue8(ISDeviceInfo* A_0)
+	internal unsafe static uint GetDeviceInfoValue8(ISDeviceInfo* info)
 	{
-		return (uint)(*(int*)((int)A_0 + 8));
+		return (uint)(*(int*)((int)info + 8));
 	}
 
-	internal unsafe static uint GetDeviceInfoValue12(ISDeviceInfo* A_0)
+	internal unsafe static uint GetDeviceInfoValue12(ISDeviceInfo* info)
 	{
-		return (uint)(*(int*)((int)A_0 + 12));
+		return (uint)(*(int*)((int)info + 12));
 	}
 
-	internal unsafe static uint GetDeviceInfoValue16(ISDeviceInfo* A_0)
+	internal unsafe static uint GetDeviceInfoValue16(ISDeviceInfo* info)
 	{
-		return (uint)(*(int*)((int)A_0 + 16));
+		return (uint)(*(int*)((int)info + 16));
 	}
 
-	internal unsafe static uint GetDeviceInfoValue20(ISDeviceInfo* A_0)
+	internal unsafe static uint GetDeviceInfoValue20(ISDeviceInfo* info)
 	{
-		return (uint)(*(int*)((int)A_0 + 20));
+		return (uint)(*(int*)((int)info + 20));
 	}
 
-	internal unsafe static uint GetDeviceInfoValue24(ISDeviceInfo* A_0)
+	internal unsafe static uint GetDeviceInfoValue24(ISDeviceInfo* info)
 	{
-		return (uint)(*(int*)((int)A_0 + 24));
+		return (uint)(*(int*)((int)info + 24));
 	}
 
-	internal unsafe static uint GetDeviceInfoValue28(ISDeviceInfo* A_0)
+	internal unsafe static uint GetDeviceInfoValue28(ISDeviceInfo* info)
 	{
-		return (uint)(*(int*)((int)A_0 + 28));
+		return (uint)(*(int*)((int)info + 28));
 	}
 
-	internal unsafe static uint GetDeviceInfoValue32(ISDeviceInfo* A_0)
+	internal unsafe static uint GetDeviceInfoValue32(ISDeviceInfo* info)
 	{
-		return (uint)(*(int*)((int)A_0 + 32));
+		return (uint)(*(int*)((int)info + 32));
 	}
 
-	internal unsafe static ISDeviceInfo* GetDefaultDeviceInfo(ISDeviceInfo* A_0)
+	internal unsafe static ISDeviceInfo* GetDefaultDeviceInfo(ISDeviceInfo* info)
 	{
 		return null;
 	}
 
-	internal unsafe static uint GetStringLength(char* A_0)
+	internal unsafe static uint GetStringLength(char* str)
 	{
-		char* ptr = A_0;
+		char* ptr = str;
 		while (*ptr != 0)
 		{
 			ptr++;
 		}
-		return (uint)(((int)ptr - (int)A_0) >> 1);
+		return (uint)(((int)ptr - (int)str) >> 1);
 	}
 
-	internal unsafe static char* CopyWideChars(char* A_0, char* A_1, uint A_2)
+	internal unsafe static char* CopyWideChars(char* dest, char* src, uint count)
 	{
-		return wmemcpy(A_0, A_1, A_2);
+		return wmemcpy(dest, src, count);
 	}
 
-	internal unsafe static uint GetWideStringLength(char* A_0)
+	internal unsafe static uint GetWideStringLength(char* str)
 	{
-		return GetStringLength(A_0);
+		return GetStringLength(str);
 	}
 
-	internal unsafe static void CopyWideString(char* A_0, char* A_1, uint A_2)
+	internal unsafe static void CopyWideString(char* dest, char* src, uint count)
 	{
-		CopyWideChars(A_0, A_1, A_2);
+		CopyWideChars(dest, src, count);
 	}
 
-	internal unsafe static char* AllocWideBuffer(uint A_0)
+	internal unsafe static char* AllocWideBuffer(uint count)
 	{
-		return (char*)AllocateBuffer(A_0 * 2);
+		return (char*)AllocateBuffer(count * 2);
 	}
 
-	internal unsafe static void FreeWideBuffer(char* A_0)
+	internal unsafe static void FreeWideBuffer(char* buffer)
 	{
-		ReleaseBuffer((void*)A_0);
+		ReleaseBuffer((void*)buffer);
 	}
 
-	internal unsafe static ObjectRef* GetSNetDeviceString36(SNetDeviceInfo* A_0)
+	internal unsafe static ObjectRef* GetSNetDeviceString36(SNetDeviceInfo* info)
 	{
-		return (ObjectRef*)((int)A_0 + 36);
+		return (ObjectRef*)((int)info + 36);
 	}
 
-	internal unsafe static ObjectRef* GetSNetDeviceString44(SNetDeviceInfo* A_0)
+	internal unsafe static ObjectRef* GetSNetDeviceString44(SNetDeviceInfo* info)
 	{
-		return (ObjectRef*)((int)A_0 + 44);
+		return (ObjectRef*)((int)info + 44);
 	}
 
-	internal unsafe static ObjectRef* GetSNetDeviceString52(SNetDeviceInfo* A_0)
+	internal unsafe static ObjectRef* GetSNetDeviceString52(SNetDeviceInfo* info)
 	{
-		return (ObjectRef*)((int)A_0 + 52);
+		return (ObjectRef*)((int)info + 52);
 	}
 
-	internal unsafe static ObjectRef* GetSNetDeviceString60(SNetDeviceInfo* A_0)
+	internal unsafe static ObjectRef* GetSNetDeviceString60(SNetDeviceInfo* info)
 	{
-		return (ObjectRef*)((int)A_0 + 60);
+		return (ObjectRef*)((int)info + 60);
 	}
 
-	internal unsafe static ushort GetSNetDeviceUShort68(SNetDeviceInfo* A_0)
+	internal unsafe static ushort GetSNetDeviceUShort68(SNetDeviceInfo* info)
 	{
-		return *(ushort*)((int)A_0 + 68);
+		return *(ushort*)((int)info + 68);
 	}
 
-	internal unsafe static ObjectRef* GetSNetDeviceString72(SNetDeviceInfo* A_0)
+	internal unsafe static ObjectRef* GetSNetDeviceString72(SNetDeviceInfo* info)
 	{
-		return (ObjectRef*)((int)A_0 + 72);
+		return (ObjectRef*)((int)info + 72);
 	}
 
-	internal unsafe static ObjectRef* GetSNetDeviceString80(SNetDeviceInfo* A_0)
+	internal unsafe static ObjectRef* GetSNetDeviceString80(SNetDeviceInfo* info)
 	{
-		return (ObjectRef*)((int)A_0 + 80);
+		return (ObjectRef*)((int)info + 80);
 	}
 
-	internal unsafe static ObjectRef* GetSNetDeviceString88(SNetDeviceInfo* A_0)
+	internal unsafe static ObjectRef* GetSNetDeviceString88(SNetDeviceInfo* info)
 	{
-		return (ObjectRef*)((int)A_0 + 88);
+		return (ObjectRef*)((int)info + 88);
 	}
 
-	internal unsafe static ObjectRef* GetSNetDeviceString96(SNetDeviceInfo* A_0)
+	internal unsafe static ObjectRef* GetSNetDeviceString96(SNetDeviceInfo* info)
 	{
-		return (ObjectRef*)((int)A_0 + 96);
+		return (ObjectRef*)((int)info + 96);
 	}
 
-	internal unsafe static ObjectRef* GetSNetDeviceString104(SNetDeviceInfo* A_0)
+	internal unsafe static ObjectRef* GetSNetDeviceString104(SNetDeviceInfo* info)
 	{
-		return (ObjectRef*)((int)A_0 + 104);
+		return (ObjectRef*)((int)info + 104);
 	}
 
-	internal unsafe static ObjectRef* GetSNetDeviceString112(SNetDeviceInfo* A_0)
+	internal unsafe static ObjectRef* GetSNetDeviceString112(SNetDeviceInfo* info)
 	{
-		return (ObjectRef*)((int)A_0 + 112);
+		return (ObjectRef*)((int)info + 112);
 	}
 
-	internal unsafe static ObjectRef* GetSNetDeviceString120(SNetDeviceInfo* A_0)
+	internal unsafe static ObjectRef* GetSNetDeviceString120(SNetDeviceInfo* info)
 	{
-		return (ObjectRef*)((int)A_0 + 120);
+		return (ObjectRef*)((int)info + 120);
 	}
 
-	internal unsafe static int GetSNetDeviceInt128(SNetDeviceInfo* A_0)
+	internal unsafe static int GetSNetDeviceInt128(SNetDeviceInfo* info)
 	{
-		return *(int*)((int)A_0 + 128);
+		return *(int*)((int)info + 128);
 	}
 
-	internal unsafe static ObjectRef* GetSNetDeviceString132(SNetDeviceInfo* A_0)
+	internal unsafe static ObjectRef* GetSNetDeviceString132(SNetDeviceInfo* info)
 	{
-		return (ObjectRef*)((int)A_0 + 132);
+		return (ObjectRef*)((int)info + 132);
 	}
 
-	internal unsafe static ObjectRef* GetSNetDeviceString140(SNetDeviceInfo* A_0)
+	internal unsafe static ObjectRef* GetSNetDeviceString140(SNetDeviceInfo* info)
 	{
-		return (ObjectRef*)((int)A_0 + 140);
+		return (ObjectRef*)((int)info + 140);
 	}
 
-	internal unsafe static ISDevicePort* GetDefaultDevicePort(SNetDeviceInfo* A_0)
+	internal unsafe static ISDevicePort* GetDefaultDevicePort(SNetDeviceInfo* info)
 	{
 		return null;
 	}
 
-	internal unsafe static void SetDevicePort(SNetDeviceInfo* A_0, ISDevicePort* port)
+	internal unsafe static void SetDevicePort(SNetDeviceInfo* info, ISDevicePort* port)
 	{
 	}
 
-	internal unsafe static ObjectRef* GetModelNameString(ISIdDeviceInfo* A_0)
+	internal unsafe static ObjectRef* GetModelNameString(ISIdDeviceInfo* info)
 	{
-		return (ObjectRef*)((int)A_0 + 40);
+		return (ObjectRef*)((int)info + 40);
 	}
 
-	internal unsafe static void SetModelName(ISIdDeviceInfo* A_0, ObjectRef* model_name)
+	internal unsafe static void SetModelName(ISIdDeviceInfo* info, ObjectRef* model_name)
 	{
-		SetString((ObjectRef*)((int)A_0 + 40), model_name);
+		SetString((ObjectRef*)((int)info + 40), model_name);
 	}
 
-	internal unsafe static void SetModelNameChars(ISIdDeviceInfo* A_0, char* model_name)
+	internal unsafe static void SetModelNameChars(ISIdDeviceInfo* info, char* model_name)
 	{
-		SetStringChars((ObjectRef*)((int)A_0 + 40), model_name);
+		SetStringChars((ObjectRef*)((int)info + 40), model_name);
 	}
 
-	internal unsafe static ushort GetVendorId(ISIdDeviceInfo* A_0)
+	internal unsafe static ushort GetVendorId(ISIdDeviceInfo* info)
 	{
-		return *(ushort*)((int)A_0 + 36);
+		return *(ushort*)((int)info + 36);
 	}
 
-	internal unsafe static void SetVendorId(ISIdDeviceInfo* A_0, ushort vendor_id)
+	internal unsafe static void SetVendorId(ISIdDeviceInfo* info, ushort vendor_id)
 	{
-		*(ushort*)((int)A_0 + 36) = vendor_id;
+		*(ushort*)((int)info + 36) = vendor_id;
 	}
 
-	internal unsafe static ushort GetProductId(ISIdDeviceInfo* A_0)
+	internal unsafe static ushort GetProductId(ISIdDeviceInfo* info)
 	{
-		return *(ushort*)((int)A_0 + 38);
+		return *(ushort*)((int)info + 38);
 	}
 
-	internal unsafe static void SetProductId(ISIdDeviceInfo* A_0, ushort product_id)
+	internal unsafe static void SetProductId(ISIdDeviceInfo* info, ushort product_id)
 	{
-		*(ushort*)((int)A_0 + 38) = product_id;
+		*(ushort*)((int)info + 38) = product_id;
 	}
 
-	internal unsafe static QuavilorFramework.USBSDK.SUSBDeviceInfo* GetUsbSdkDeviceInfo(SUSBDeviceInfo* A_0)
+	internal unsafe static QuavilorFramework.USBSDK.SUSBDeviceInfo* GetUsbSdkDeviceInfo(SUSBDeviceInfo* info)
 	{
-		return (QuavilorFramework.USBSDK.SUSBDeviceInfo*)((int)A_0 + 88);
+		return (QuavilorFramework.USBSDK.SUSBDeviceInfo*)((int)info + 88);
 	}
 
-	internal unsafe static ObjectRef* GetUsbString56(SUSBDeviceInfo* A_0)
+	internal unsafe static ObjectRef* GetUsbString56(SUSBDeviceInfo* info)
 	{
-		return (ObjectRef*)((int)A_0 + 56);
+		return (ObjectRef*)((int)info + 56);
 	}
 
-	internal unsafe static ObjectRef* GetUsbString64(SUSBDeviceInfo* A_0)
+	internal unsafe static ObjectRef* GetUsbString64(SUSBDeviceInfo* info)
 	{
-		return (ObjectRef*)((int)A_0 + 64);
+		return (ObjectRef*)((int)info + 64);
 	}
 
-	internal unsafe static ObjectRef* GetUsbString48(SUSBDeviceInfo* A_0)
+	internal unsafe static ObjectRef* GetUsbString48(SUSBDeviceInfo* info)
 	{
-		return (ObjectRef*)((int)A_0 + 48);
+		return (ObjectRef*)((int)info + 48);
 	}
 
-	internal unsafe static SUSBDeviceInfo.PortType GetPortType(SUSBDeviceInfo* A_0)
+	internal unsafe static SUSBDeviceInfo.PortType GetPortType(SUSBDeviceInfo* info)
 	{
-		return (SUSBDeviceInfo.PortType)(*(int*)((int)A_0 + 72));
+		return (SUSBDeviceInfo.PortType)(*(int*)((int)info + 72));
 	}
 
-	internal unsafe static SUSBDeviceInfo.IOType GetIoType(SUSBDeviceInfo* A_0)
+	internal unsafe static SUSBDeviceInfo.IOType GetIoType(SUSBDeviceInfo* info)
 	{
-		return (SUSBDeviceInfo.IOType)(*(int*)((int)A_0 + 76));
+		return (SUSBDeviceInfo.IOType)(*(int*)((int)info + 76));
 	}
 
-	internal unsafe static ObjectRef* GetUsbString80(SUSBDeviceInfo* A_0)
+	internal unsafe static ObjectRef* GetUsbString80(SUSBDeviceInfo* info)
 	{
-		return (ObjectRef*)((int)A_0 + 80);
+		return (ObjectRef*)((int)info + 80);
 	}
 
-	internal unsafe static ObjectRef* GetUsbString104(SUSBDeviceInfo* A_0)
+	internal unsafe static ObjectRef* GetUsbString104(SUSBDeviceInfo* info)
 	{
-		return (ObjectRef*)((int)A_0 + 104);
+		return (ObjectRef*)((int)info + 104);
 	}
 
-	internal unsafe static void SetUsbModelName(SUSBDeviceInfo* A_0, ObjectRef* model_name)
+	internal unsafe static void SetUsbModelName(SUSBDeviceInfo* info, ObjectRef* model_name)
 	{
-		OpenUsbDeviceInfo((QuavilorFramework.USBSDK.SUSBDeviceInfo*)((int)A_0 + 88));
-		SetModelName((ISIdDeviceInfo*)A_0, model_name);
+		OpenUsbDeviceInfo((QuavilorFramework.USBSDK.SUSBDeviceInfo*)((int)info + 88));
+		SetModelName((ISIdDeviceInfo*)info, model_name);
 	}
 
-	internal unsafe static void SetUsbModelNameChars(SUSBDeviceInfo* A_0, char* model_name)
+	internal unsafe static void SetUsbModelNameChars(SUSBDeviceInfo* info, char* model_name)
 	{
-		OpenUsbDeviceInfo((QuavilorFramework.USBSDK.SUSBDeviceInfo*)((int)A_0 + 88));
-		SetModelNameChars((ISIdDeviceInfo*)A_0, model_name);
+		OpenUsbDeviceInfo((QuavilorFramework.USBSDK.SUSBDeviceInfo*)((int)info + 88));
+		SetModelNameChars((ISIdDeviceInfo*)info, model_name);
 	}
 
-	internal unsafe static void SetUsbVendorId(SUSBDeviceInfo* A_0, ushort vendor_id)
+	internal unsafe static void SetUsbVendorId(SUSBDeviceInfo* info, ushort vendor_id)
 	{
-		OpenUsbDeviceInfo((QuavilorFramework.USBSDK.SUSBDeviceInfo*)((int)A_0 + 88));
-		SetVendorId((ISIdDeviceInfo*)A_0, vendor_id);
+		OpenUsbDeviceInfo((QuavilorFramework.USBSDK.SUSBDeviceInfo*)((int)info + 88));
+		SetVendorId((ISIdDeviceInfo*)info, vendor_id);
 	}
 
-	internal unsafe static void SetUsbProductId(SUSBDeviceInfo* A_0, ushort product_id)
+	internal unsafe static void SetUsbProductId(SUSBDeviceInfo* info, ushort product_id)
 	{
-		OpenUsbDeviceInfo((QuavilorFramework.USBSDK.SUSBDeviceInfo*)((int)A_0 + 88));
-		SetProductId((ISIdDeviceInfo*)A_0, product_id);
-	}
-
-	[SpecialName]
-	internal unsafe static QuavilorFramework.DiscoverySDK.SWhatDiscover* AssignWhatDiscover(QuavilorFramework.DiscoverySDK.SWhatDiscover* A_0, QuavilorFramework.DiscoverySDK.SWhatDiscover* what_discover)
-	{
-		*(int*)A_0 = *(int*)what_discover;
-		return A_0;
-	}
-
-	internal unsafe static void DisposeEndpointDescriptor(QuavilorFramework.USBSDK.SUSBEndpointDescriptor* A_0)
-	{
-	}
-
-	internal unsafe static void DisposeInterfaceDescriptor(QuavilorFramework.USBSDK.SUSBInterfaceDescriptor* A_0)
-	{
-		DestroyElementBase((std.ElementBase*)((int)A_0 + 4));
+		OpenUsbDeviceInfo((QuavilorFramework.USBSDK.SUSBDeviceInfo*)((int)info + 88));
+		SetProductId((ISIdDeviceInfo*)info, product_id);
 	}
 
 	[SpecialName]
-	internal unsafe static std.ValueHolder* AssignValueHolder(std.ValueHolder* A_0, std.ValueHolder* A_1)
+	internal unsafe static QuavilorFramework.DiscoverySDK.SWhatDiscover* AssignWhatDiscover(QuavilorFramework.DiscoverySDK.SWhatDiscover* target, QuavilorFramework.DiscoverySDK.SWhatDiscover* what_discover)
 	{
-		AssignValueHolderBase((std.ValueHolderBase*)A_0, (std.ValueHolderBase*)A_1);
-		return A_0;
+		*(int*)target = *(int*)what_discover;
+		return target;
 	}
 
-	internal unsafe static DeviceInfo* CopyDeviceInfo(DeviceInfo* A_0, DeviceInfo* rhs)
+	internal unsafe static void DisposeEndpointDescriptor(QuavilorFramework.USBSDK.SUSBEndpointDescriptor* descriptor)
 	{
-		AppendString((std.ElementRecord*)A_0, (std.ElementRecord*)rhs);
-		AppendString((std.ElementRecord*)((int)A_0 + 28), (std.ElementRecord*)((int)rhs + 28));
-		AppendString((std.ElementRecord*)((int)A_0 + 56), (std.ElementRecord*)((int)rhs + 56));
-		AppendString((std.ElementRecord*)((int)A_0 + 84), (std.ElementRecord*)((int)rhs + 84));
-		AppendString((std.ElementRecord*)((int)A_0 + 112), (std.ElementRecord*)((int)rhs + 112));
-		*(ushort*)((int)A_0 + 140) = *(ushort*)((int)rhs + 140);
-		*(ushort*)((int)A_0 + 142) = *(ushort*)((int)rhs + 142);
-		return A_0;
+	}
+
+	internal unsafe static void DisposeInterfaceDescriptor(QuavilorFramework.USBSDK.SUSBInterfaceDescriptor* descriptor)
+	{
+		DestroyElementBase((std.ElementBase*)((int)descriptor + 4));
 	}
 
 	[SpecialName]
-	internal unsafe static ObjectRef* AssignString(ObjectRef* A_0, ObjectRef* str)
+	internal unsafe static std.ValueHolder* AssignValueHolder(std.ValueHolder* target, std.ValueHolder* source)
 	{
-		*(int*)A_0 = 0;
-		*(int*)((int)A_0 + 4) = 0;
-		TrySetStringFrom(A_0, str, 0u);
-		return A_0;
+		AssignValueHolderBase((std.ValueHolderBase*)target, (std.ValueHolderBase*)source);
+		return target;
 	}
 
-	internal unsafe static void ClearString(ObjectRef* A_0)
+	internal unsafe static DeviceInfo* CopyDeviceInfo(DeviceInfo* info, DeviceInfo* rhs)
 	{
-		ReleaseObjectRef(A_0);
+		AppendString((std.ElementRecord*)info, (std.ElementRecord*)rhs);
+		AppendString((std.ElementRecord*)((int)info + 28), (std.ElementRecord*)((int)rhs + 28));
+		AppendString((std.ElementRecord*)((int)info + 56), (std.ElementRecord*)((int)rhs + 56));
+		AppendString((std.ElementRecord*)((int)info + 84), (std.ElementRecord*)((int)rhs + 84));
+		AppendString((std.ElementRecord*)((int)info + 112), (std.ElementRecord*)((int)rhs + 112));
+		*(ushort*)((int)info + 140) = *(ushort*)((int)rhs + 140);
+		*(ushort*)((int)info + 142) = *(ushort*)((int)rhs + 142);
+		return info;
 	}
 
-	internal unsafe static ObjectRef* SetString(ObjectRef* A_0, ObjectRef* str)
+	[SpecialName]
+	internal unsafe static ObjectRef* AssignString(ObjectRef* target, ObjectRef* str)
 	{
-		TrySetStringFrom(A_0, str, 0u);
-		return A_0;
+		*(int*)target = 0;
+		*(int*)((int)target + 4) = 0;
+		TrySetStringFrom(target, str, 0u);
+		return target;
 	}
 
-	internal unsafe static ObjectRef* SetStringChars(ObjectRef* A_0, char* str)
+	internal unsafe static void ClearString(ObjectRef* target)
 	{
-		TrySetStringChars(A_0, str);
-		return A_0;
+		ReleaseObjectRef(target);
 	}
 
-	internal unsafe static char* GetStringCharAt(ObjectRef* A_0, uint A_1)
+	internal unsafe static ObjectRef* SetString(ObjectRef* target, ObjectRef* str)
 	{
-		return (char*)(*(int*)A_0 + (int)(A_1 * 2));
+		TrySetStringFrom(target, str, 0u);
+		return target;
+	}
+
+	internal unsafe static ObjectRef* SetStringChars(ObjectRef* target, char* str)
+	{
+		TrySetStringChars(target, str);
+		return target;
+	}
+
+	internal unsafe static char* GetStringCharAt(ObjectRef* target, uint index)
+	{
+		return (char*)(*(int*)target + (int)(index * 2));
 	}
 
 	[return: MarshalAs(UnmanagedType.U1)]
-	internal unsafe static bool TrySetStringFrom(ObjectRef* A_0, ObjectRef* str, uint str_offset)
+	internal unsafe static bool TrySetStringFrom(ObjectRef* target, ObjectRef* str, uint str_offset)
 	{
 		bool result;
 		if (str_offset > (uint)(*(int*)((int)str + 4)))
@@ -917,26 +917,26 @@ internal partial class Module1
 		}
 		else
 		{
-			result = TrySetStringChars(A_0, GetStringCharAt(str, str_offset));
+			result = TrySetStringChars(target, GetStringCharAt(str, str_offset));
 		}
 		return result;
 	}
 
 	[return: MarshalAs(UnmanagedType.U1)]
-	internal unsafe static bool TrySetStringChars(ObjectRef* A_0, char* str)
+	internal unsafe static bool TrySetStringChars(ObjectRef* target, char* str)
 	{
 		bool result;
 		if (IsNullOrEmpty(str))
 		{
-			ReleaseObjectRef(A_0);
+			ReleaseObjectRef(target);
 			result = true;
 		}
 		else
 		{
 			uint sz = GetWideStringLength(str) + 1;
-			if (ResizeObjectRef(A_0, sz))
+			if (ResizeObjectRef(target, sz))
 			{
-				CopyWideString((char*)(*(int*)A_0), str, sz);
+				CopyWideString((char*)(*(int*)target), str, sz);
 				result = true;
 			}
 			else
@@ -948,56 +948,56 @@ internal partial class Module1
 	}
 
 	[SpecialName]
-	internal unsafe static SRefCounted* AssignRefCounted(SRefCounted* A_0, SRefCounted* other)
+	internal unsafe static SRefCounted* AssignRefCounted(SRefCounted* target, SRefCounted* other)
 	{
-		*(int*)A_0 = *(int*)other;
-		*(int*)((int)A_0 + 4) = *(int*)((int)other + 4);
-		if (*(int*)((int)A_0 + 4) != 0)
+		*(int*)target = *(int*)other;
+		*(int*)((int)target + 4) = *(int*)((int)other + 4);
+		if (*(int*)((int)target + 4) != 0)
 		{
-			AddRefCounted((SSPCountedBase*)(*(int*)((int)A_0 + 4)));
+			AddRefCounted((SSPCountedBase*)(*(int*)((int)target + 4)));
 		}
-		return A_0;
+		return target;
 	}
 
-	internal unsafe static void ReleaseRefCounted(SRefCounted* A_0)
+	internal unsafe static void ReleaseRefCounted(SRefCounted* target)
 	{
-		if (*(int*)((int)A_0 + 4) != 0)
+		if (*(int*)((int)target + 4) != 0)
 		{
-			ReleaseCounted((SSPCountedBase*)(*(int*)((int)A_0 + 4)));
+			ReleaseCounted((SSPCountedBase*)(*(int*)((int)target + 4)));
 		}
 	}
 
-	internal unsafe static std.IteratorNode* InitIteratorFromBegin(std.ContainerIteratorBase* A_0, std.IteratorNode* A_1)
+	internal unsafe static std.IteratorNode* InitIteratorFromBegin(std.ContainerIteratorBase* entries, std.IteratorNode* iterator)
 	{
-		InitIteratorNode(A_1, (DeviceInfo*)(*(int*)((int)A_0 + 12)), (std._Container_base_aux*)A_0);
-		return A_1;
+		InitIteratorNode(iterator, (DeviceInfo*)(*(int*)((int)entries + 12)), (std._Container_base_aux*)entries);
+		return iterator;
 	}
 
-	internal unsafe static std.IteratorNode* InitIteratorFromEnd(std.ContainerIteratorBase* A_0, std.IteratorNode* A_1)
+	internal unsafe static std.IteratorNode* InitIteratorFromEnd(std.ContainerIteratorBase* entries, std.IteratorNode* iterator)
 	{
-		InitIteratorNode(A_1, (DeviceInfo*)(*(int*)((int)A_0 + 16)), (std._Container_base_aux*)A_0);
-		return A_1;
+		InitIteratorNode(iterator, (DeviceInfo*)(*(int*)((int)entries + 16)), (std._Container_base_aux*)entries);
+		return iterator;
 	}
 
-	internal unsafe static std.IteratorNode* InitIteratorNode(std.IteratorNode* A_0)
+	internal unsafe static std.IteratorNode* InitIteratorNode(std.IteratorNode* iterator)
 	{
-		ClearDeviceInfoIterator((std.IteratorNodeBase*)A_0);
-		return A_0;
+		ClearDeviceInfoIterator((std.IteratorNodeBase*)iterator);
+		return iterator;
 	}
 
-	internal unsafe static DeviceInfo* GetIteratorValue(std.IteratorNode* A_0)
+	internal unsafe static DeviceInfo* GetIteratorValue(std.IteratorNode* iterator)
 	{
-		return DerefDeviceInfoIterator((std.IteratorNodeBase*)A_0);
+		return DerefDeviceInfoIterator((std.IteratorNodeBase*)iterator);
 	}
 
-	internal unsafe static DeviceInfo* GetIteratorValueCopy(std.IteratorNode* A_0)
+	internal unsafe static DeviceInfo* GetIteratorValueCopy(std.IteratorNode* iterator)
 	{
-		return GetIteratorValue(A_0);
+		return GetIteratorValue(iterator);
 	}
 
 	[return: MarshalAs(UnmanagedType.U1)]
-	internal unsafe static bool IsIteratorNotEqual(std.IteratorNodeBase* A_0, std.IteratorNodeBase* _Right)
+	internal unsafe static bool IsIteratorNotEqual(std.IteratorNodeBase* iterator, std.IteratorNodeBase* _Right)
 	{
-		return !DeviceInfoIteratorEquals(A_0, _Right);
+		return !DeviceInfoIteratorEquals(iterator, _Right);
 	}
 }
